@@ -1,0 +1,9 @@
+namespace ADXAddIn8x8.VMMS.Models
+{
+    public class JwtPayload
+    {
+        public string sub { get; set; }
+
+        public string cid { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Enums
+{
+    /// <summary>
+    /// Tells whether a setting is absent, inherited or set locally.
+    /// </summary>
+    public enum SettingType
+    {
+        NONE,
+        INHERITED,
+        OVERRIDDEN
+    };
+}
