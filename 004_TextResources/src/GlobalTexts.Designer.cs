@@ -103,9 +103,9 @@ namespace TextResources {
             }
         }
         
-        public static string DravaZo {
+        public static string EightByEight {
             get {
-                return ResourceManager.GetString("DravaZo", resourceCulture);
+                return ResourceManager.GetString("EightByEight", resourceCulture);
             }
         }
         
