@@ -101,6 +101,11 @@ namespace Common
             return String.Format("+{0} {1} {2}", phoneNo.Substring(0, 1), phoneNo.Substring(1, 3), phoneNo.Substring(4, phoneNo.Length - 4));
         }
 
+        public static string FormatWith(this string s, params string[] values)
+        {
+            return string.Format(s, values);
+        }
+
         public static string EncodeURL(string url)
         {
             return HttpUtility.UrlEncode(url);

@@ -14,6 +14,16 @@ namespace SsoLogin
         private System.ComponentModel.IContainer components;
         private WebBrowser logoutWebBrowserControl;
 
+        public LogoutWebBrowser(string url, LogoutInfo logoutInfo)
+        {
+            InitializeComponent();
+            _logoutInfo = logoutInfo;
+            _axBrowser = (SHDocVw.WebBrowser)logoutWebBrowserControl.ActiveXInstance;
+            _axBrowser.NavigateComplete2 += AxBrowser_NavigateComplete2;
+            _axBrowser.NavigateError += AxBrowser_NavigateError;
+            logoutWebBrowserControl.Navigate(url);
+        }
+
         private void AxBrowser_NavigateComplete2(object pDisp, ref object URL)
         {
             // NavigateComplete2 can still fire after NavigateError, so the flag stops a failed
