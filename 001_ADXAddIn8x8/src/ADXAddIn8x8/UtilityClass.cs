@@ -1,5 +1,4 @@
 using Common;
-using Common.Models.Conversation;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -78,7 +77,7 @@ namespace ADXAddIn8x8
 
         public static string FormatWith(this string s, params string[] values)
         {
-            return string.Format(s, values);
+            return Tools.FormatWith(s, values);
         }
 
         /// <summary>

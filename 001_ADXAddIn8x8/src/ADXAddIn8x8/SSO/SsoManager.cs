@@ -131,7 +131,7 @@ namespace ADXAddIn8x8.SSO
             NetworkType network = AddinModule.Client.Network;
             switch (AddinModule.Client.SsoClient)
             {
-                case Common.Enums.SsoClient.Outlook:
+                case SsoClient.Outlook:
                     if (network == NetworkType.Production)
                     {
                         return SelectedSsoClient.OUTLOOK;
@@ -140,7 +140,7 @@ namespace ADXAddIn8x8.SSO
                     {
                         return SelectedSsoClient.TEST_OUTLOOK;
                     }
-                case Common.Enums.SsoClient.Vod:
+                case SsoClient.Vod:
                     if (network == NetworkType.Production)
                     {
                         return SelectedSsoClient.VOD;

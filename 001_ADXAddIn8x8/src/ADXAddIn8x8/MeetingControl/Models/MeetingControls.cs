@@ -1,6 +1,4 @@
-using ADXAddIn8x8.COMClasses;
 using ADXAddIn8x8.MeetingControl.Models;
-using ADXAddIn8x8.VMMS.Schema;
 using Microsoft.Office.Interop.Outlook;
 using Newtonsoft.Json;
 using System;

@@ -11,8 +11,8 @@ namespace ADXAddIn8x8.VMMS.API
             {
                 switch (AddinModule.Client.Network)
                 {
-                    case NetworkType.preproduction:
-                    case NetworkType.staging:
+                    case NetworkType.Pilot:
+                    case NetworkType.Lab:
                         return "https://platform.vendor-pilot.example";
                     default:
                         return "https://platform.vendor.example";
@@ -26,8 +26,8 @@ namespace ADXAddIn8x8.VMMS.API
             {
                 switch (AddinModule.Client.Network)
                 {
-                    case NetworkType.preproduction:
-                    case NetworkType.staging:
+                    case NetworkType.Pilot:
+                    case NetworkType.Lab:
                         return "https://sso.vendor-pilot.example";
                     default:
                         return "https://sso.vendor.example";
@@ -43,8 +43,8 @@ namespace ADXAddIn8x8.VMMS.API
             {
                 switch (AddinModule.Client.Network)
                 {
-                    case NetworkType.preproduction:
-                    case NetworkType.staging:
+                    case NetworkType.Pilot:
+                    case NetworkType.Lab:
                         return "https://contacts-usw-int.staging.cloud.vendor.example";
                     default:
                         return "https://contacts-usw.vendor.example";
@@ -58,8 +58,8 @@ namespace ADXAddIn8x8.VMMS.API
             {
                 switch (AddinModule.Client.Network)
                 {
-                    case NetworkType.preproduction:
-                    case NetworkType.staging:
+                    case NetworkType.Pilot:
+                    case NetworkType.Lab:
                         return "https://cloud-acceptance.vendor.example";
                     default:
                         return "https://cloud.vendor.example";

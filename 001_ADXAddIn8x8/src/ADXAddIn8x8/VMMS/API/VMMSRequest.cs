@@ -10,7 +10,7 @@ using ADXAddIn8x8.SSO;
 using static Newtonsoft.Json.JsonConvert;
 using static Common.Tools;
 using static Common.Logger;
-using static Common.Enums;
+using Common.Enums;
 using static ADXAddIn8x8.SSO.SsoManager;
 using static ADXAddIn8x8.AddinModule;
 
@@ -30,7 +30,7 @@ namespace ADXAddIn8x8.VMMS.API
             where K : new()
             where T : new()
         {
-            string strippedGUID = StripGUID(requestID);
+            string strippedGUID = requestID.StripGUID();
             LogInfo("Sending {0} request to VMMS. Request-ID: {1}".FormatWith(operationType.ToString(), strippedGUID));
             GenericResponse<K> responseObj = new GenericResponse<K>();
             string requestBodyJson = (requestObj != null) ? SerializeObject(requestObj) : string.Empty;
@@ -230,7 +230,7 @@ namespace ADXAddIn8x8.VMMS.API
 
             switch (vmmsOperationType)
             {
-                case VMMSOperationTypes.CREATE_MEETING:
+                case VMMSOperationTypes.GetJitsiInvite:
                     webRequestMethod = WebRequestMethod.POST;
                     return "/virtualmeeting/v1/users/conference/invite/full";
                 default:

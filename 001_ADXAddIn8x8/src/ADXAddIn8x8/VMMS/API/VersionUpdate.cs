@@ -27,9 +27,9 @@ namespace ADXAddIn8x8.VMMS.API
             {
                 switch (AddinModule.Client.Network)
                 {
-                    case NetworkType.preproduction:
+                    case NetworkType.Pilot:
                         return "https://sipconf.vendor-pilot.example/download/plugins/outlook/VendorOutlook.xml";
-                    case NetworkType.staging:
+                    case NetworkType.Lab:
                         return "http://dev.vendor.example/download/VendorOutlook.xml";
                     default:
                         return "https://support.vendor.example/@api/deki/files/7549/VendorMSFTIntegration.xml";

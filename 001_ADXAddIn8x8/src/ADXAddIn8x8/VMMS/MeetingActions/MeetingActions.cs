@@ -174,7 +174,7 @@ namespace ADXAddIn8x8.VMMS.MeetingActions
 
         private void ToggleAddRemoveMeetingVisuals(bool addMeeting)
         {
-            _currentInstance.ToggleMeetingRibbons(addMeeting ? AppointmentVMButtonText.AddAcdVirtualMeeting : AppointmentVMButtonText.RemoveAcdVirtualMeeting);
+            _currentInstance.ToggleMeetingRibbons(addMeeting ? AppointmentVMButtonText.AddVM : AppointmentVMButtonText.JoinVM);
         }
 
         public static string GetTypeName(object o)

@@ -19,6 +19,30 @@ namespace Microsoft.Office.Core
     }
 
     /// <summary>
+    /// Base of Office's dispatch objects; no member of it is called here.
+    /// </summary>
+    [Guid("000C0300-0000-0000-C000-000000000046")]
+    [ComImport]
+    [TypeIdentifier]
+    public interface _IMsoDispObj
+    {
+    }
+
+    /// <summary>
+    /// Only GetPressedMso is declared; it tells whether a ribbon toggle, such as the plain-text
+    /// format button of an inspector, is pressed.
+    /// </summary>
+    [Guid("000C0302-0000-0000-C000-000000000046")]
+    [ComImport]
+    [TypeIdentifier]
+    public interface CommandBars : _IMsoDispObj
+    {
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(1610809376)]
+        bool GetPressedMso([MarshalAs(UnmanagedType.BStr), In] string idMso);
+    }
+
+    /// <summary>
     /// Enum values must equal the Office type library constants because they are passed straight to
     /// COM.
     /// </summary>
