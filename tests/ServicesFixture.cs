@@ -18,6 +18,7 @@ namespace Tests
     public class ServicesFixture : IDisposable
     {
         private readonly Process _process;
+        private Host _host;
         public readonly string Url;
         public readonly string DataFile;
         public readonly string RepoRoot;
@@ -71,6 +72,11 @@ namespace Tests
             }
             Services.ServiceRedirect.Register(Url);
         }
+
+        /// <summary>
+        /// The add-in in the stand-in Outlook, started on first use.
+        /// </summary>
+        public Host Host => _host ?? (_host = new Host());
 
         /// <summary>
         /// Changes one value of the data file, which the stand-in reads on every request.

@@ -77,7 +77,7 @@ namespace OutlookHost
             if (!_appointments.Contains(appointment))
             {
                 _appointments.Add(appointment);
-                listAppointments.Items.Add(appointment.Subject);
+                listAppointments.Items.Add(appointment.Subject ?? "(no subject)");
             }
             var inspector = new InspectorForm(_module, _application, appointment);
             inspector.FormClosed += (s, e) => _application.ActiveInspectorItem = null;

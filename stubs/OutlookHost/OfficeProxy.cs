@@ -75,7 +75,11 @@ namespace OutlookHost
 
         private static object Convert(object value, Type type)
         {
-            if (value == null || type == typeof(void) || type.IsInstanceOfType(value) || value == System.Type.Missing)
+            if (value == System.Type.Missing)
+            {
+                return null;
+            }
+            if (value == null || type == typeof(void) || type.IsInstanceOfType(value))
             {
                 return value;
             }

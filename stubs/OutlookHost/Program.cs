@@ -12,13 +12,19 @@ namespace OutlookHost
         public static void Main()
         {
             Services.ServiceRedirect.Register();
-            var module = new AddinModule();
-            var application = new OutlookApplication();
+            Application.Run(Connect(new AddinModule(), new OutlookApplication()));
+        }
+
+        /// <summary>
+        /// Connects the module as Outlook does; start-up completes when the explorer is first shown.
+        /// </summary>
+        public static ExplorerForm Connect(AddinModule module, OutlookApplication application)
+        {
             module.ConnectHost(OfficeProxy.Create(application, "Microsoft.Office.Interop.Outlook._Application"), "Outlook", "16.0.0.0");
             module.RaiseAddinInitialize();
             var explorer = new ExplorerForm(module, application);
             explorer.Shown += (s, e) => module.RaiseAddinStartupComplete();
-            Application.Run(explorer);
+            return explorer;
         }
     }
 }
