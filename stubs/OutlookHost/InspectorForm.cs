@@ -32,11 +32,16 @@ namespace OutlookHost
             Proxy = OfficeProxy.Create(this, "Microsoft.Office.Interop.Outlook.Inspector");
             appointment.GetInspector = this;
             Text = "Appointment";
-            Size = new Size(760, 560);
+            StartPosition = FormStartPosition.Manual;
+            Bounds = new Rectangle(660, 0, 600, 560);
 
-            var fields = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 96 };
-            fields.Controls.AddRange(new Control[] { new Label { Text = "Subject", Width = 70 }, textSubject, new Label { Text = "Location", Width = 70 }, textLocation,
-                new Label { Text = "Response", Width = 70 }, comboResponse, new Label { Text = "Recurrence", Width = 70 }, comboRecurrence, new Label { Text = "Editor", Width = 50 }, comboEditor });
+            var fields = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 150 };
+            foreach (var field in new Control[] { textSubject, textLocation, comboResponse, comboRecurrence, comboEditor })
+            {
+                fields.Controls.Add(new Label { Text = field.Name.Substring(field.Name.StartsWith("text") ? 4 : 5), Width = 80 });
+                fields.Controls.Add(field);
+                fields.SetFlowBreak(field, true);
+            }
             comboResponse.Items.AddRange(Enum.GetNames(OfficeProxy.Interop("Microsoft.Office.Interop.Outlook.OlResponseStatus")));
             comboRecurrence.Items.AddRange(Enum.GetNames(OfficeProxy.Interop("Microsoft.Office.Interop.Outlook.OlRecurrenceState")));
             comboEditor.Items.AddRange(new object[] { "HTML", "Plain text" });

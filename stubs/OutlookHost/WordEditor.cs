@@ -187,15 +187,16 @@ namespace OutlookHost
         }
 
         /// <summary>
-        /// Inserts the file's text with its tags left out; block ends start new paragraphs.
+        /// Inserts the file's text with its tags left out; block elements are paragraphs of their own.
         /// </summary>
         public void InsertFile(string FileName, object Range, object ConfirmConversions, object Link, object Attachment)
         {
             string html = File.ReadAllText(FileName);
             html = Regex.Replace(html, @"<head>.*?</head>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            html = Regex.Replace(html, @"<br\s*/?>|</p>|</div>|</tr>|</li>|</h\d>", "\n", RegexOptions.IgnoreCase);
-            string text = WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty)).TrimEnd('\n');
-            _document.Insert(Paragraph, Math.Min(Offset ?? Paragraph.Text.Length, Paragraph.Text.Length), text);
+            html = Regex.Replace(html, @"<br\s*/?>|</?(p|div|tr|li|h\d)(\s[^>]*)?>", "\n", RegexOptions.IgnoreCase);
+            string text = Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty)), "\n+", "\n").Trim('\n');
+            int offset = Math.Min(Offset ?? Paragraph.Text.Length, Paragraph.Text.Length);
+            _document.Insert(Paragraph, offset, offset > 0 ? "\n" + text : text);
         }
     }
 
