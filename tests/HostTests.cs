@@ -254,7 +254,7 @@ namespace Tests
             SsoAuthData signedIn = AddinModule.Client.AuthData;
             try
             {
-                AddinModule.Client.AuthData = ApiUtilsQuery("?access_token=bad&refresh_token=bad");
+                AddinModule.Client.AuthData = SsoLogin.API.ApiUtils.ComposeSsoAuthData("?access_token=bad&refresh_token=bad");
                 var unauthorized = VMMSRequest.sendVMMSRequest<JitsiInvite, object>(VMMSOperationTypes.GetJitsiInvite, null, Guid.NewGuid());
                 Assert.Equal(HttpStatusCode.Unauthorized, unauthorized.StatusCode);
                 Assert.Equal("Authentication with the meeting service failed. Please sign in again.", unauthorized.ErrorMessage);
@@ -270,11 +270,6 @@ namespace Tests
                 Services.ServiceRedirect.Register(_services.Url);
                 AddinModule.Client.AuthData = signedIn;
             }
-        }
-
-        private static SsoAuthData ApiUtilsQuery(string query)
-        {
-            return SsoLogin.API.ApiUtils.ComposeSsoAuthData(query);
         }
 
         [Fact]

@@ -72,7 +72,6 @@ namespace OutlookHost
             comboEditor.SelectedIndexChanged += (s, e) => PushToItem();
             Activated += (s, e) => _application.ActiveInspectorItem = this;
             _application.ActiveInspectorItem = this;
-            PushToItem();
             module.RaiseNewInspector(Proxy, "Calendar");
             RefreshRibbon();
         }

@@ -45,7 +45,7 @@ namespace OutlookHost
         public WordDocument Paragraphs => this;
         public WordDocument Styles => this;
         public WordDocument Hyperlinks => this;
-        public WordRange Content => new WordRange(this, Items.Last(), null) { Whole = true };
+        public WordRange Content => new WordRange(this, Items.Last(), null);
 
         /// <summary>
         /// Positions count each paragraph's text and its paragraph mark, as Word does.
@@ -160,7 +160,6 @@ namespace OutlookHost
         internal readonly WordParagraph Paragraph;
         private readonly StringBuilder _cell;
         internal int? Offset;
-        internal bool Whole;
 
         public WordRange(WordDocument document, WordParagraph paragraph, StringBuilder cell)
         {
@@ -173,7 +172,7 @@ namespace OutlookHost
 
         public int End
         {
-            get { return Whole ? _document.EndOf(_document.Items.Last()) : _document.EndOf(Paragraph); }
+            get { return _document.EndOf(Paragraph); }
             set { }
         }
 
