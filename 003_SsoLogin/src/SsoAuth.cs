@@ -31,9 +31,9 @@ namespace SsoLogin
             _lastClient = loginInfo.SsoClient;
             SsoClient client = SsoClients.Get(loginInfo.SsoClient);
             string codeVerifier = ApiUtils.CreateCodeVerifier();
-            string url = "{0}/{1}?response_type={2}&client_id={3}&redirect_uri={4}&code_challenge={5}&code_challenge_method=S256&state={6}".FormatWith(
+            string url = "{0}/{1}?response_type={2}&client_id={3}&redirect_uri={4}&code_challenge={5}&code_challenge_method=S256".FormatWith(
                 client.SsoRootUrl, client.AuthorizeEndpoint, client.RespType == RespType.Token ? "token" : "code",
-                HttpUtility.UrlEncode(client.ClientId), HttpUtility.UrlEncode(client.RedirectUrl), ApiUtils.GetCodeChallenge(codeVerifier), Guid.NewGuid().ToString("N"));
+                HttpUtility.UrlEncode(client.ClientId), HttpUtility.UrlEncode(client.RedirectUrl), ApiUtils.GetCodeChallenge(codeVerifier));
 
             SsoAuthData authData = new SsoAuthData();
             string error = string.Empty;

@@ -77,7 +77,7 @@ namespace ADXAddIn8x8
 
         public static string FormatWith(this string s, params string[] values)
         {
-            return Tools.FormatWith(s, values);
+            return string.Format(s, values);
         }
 
         /// <summary>

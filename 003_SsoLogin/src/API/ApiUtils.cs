@@ -29,10 +29,7 @@ namespace SsoLogin.API
             var values = HttpUtility.ParseQueryString(query);
             foreach (string name in values.AllKeys)
             {
-                if (name != null)
-                {
-                    authData[name] = values[name];
-                }
+                authData[name] = values[name];
             }
             return authData;
         }
