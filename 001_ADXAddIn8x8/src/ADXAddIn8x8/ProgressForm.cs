@@ -27,44 +27,40 @@ namespace ADXAddIn8x8
         /// </summary>
         public void CloseWithTimeout()
         {
-            if (IsDisposed)
-            {
-                return;
-            }
             Close();
         }
 
         private void InitializeComponent()
         {
-            labelMessage = new Label();
-            progressBar = new ProgressBar();
-            SuspendLayout();
+            this.labelMessage = new Label();
+            this.progressBar = new ProgressBar();
+            this.SuspendLayout();
 
-            labelMessage.Name = "labelMessage";
-            labelMessage.AutoSize = false;
-            labelMessage.TextAlign = ContentAlignment.MiddleCenter;
-            labelMessage.Location = new Point(10, 10);
-            labelMessage.Size = new Size(280, 24);
+            this.labelMessage.Name = "labelMessage";
+            this.labelMessage.AutoSize = false;
+            this.labelMessage.TextAlign = ContentAlignment.MiddleCenter;
+            this.labelMessage.Location = new Point(10, 10);
+            this.labelMessage.Size = new Size(280, 24);
 
-            progressBar.Name = "progressBar";
-            progressBar.Style = ProgressBarStyle.Marquee;
-            progressBar.MarqueeAnimationSpeed = 30;
-            progressBar.Location = new Point(10, 40);
-            progressBar.Size = new Size(280, 18);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Style = ProgressBarStyle.Marquee;
+            this.progressBar.MarqueeAnimationSpeed = 30;
+            this.progressBar.Location = new Point(10, 40);
+            this.progressBar.Size = new Size(280, 18);
 
-            Name = "ProgressForm";
-            AutoScaleMode = AutoScaleMode.Font;
-            BackColor = Color.White;
-            ClientSize = new Size(300, 70);
-            ControlBox = false;
-            FormBorderStyle = FormBorderStyle.None;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            TopMost = true;
-            Controls.Add(labelMessage);
-            Controls.Add(progressBar);
+            this.Name = "ProgressForm";
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.BackColor = Color.White;
+            this.ClientSize = new Size(300, 70);
+            this.ControlBox = false;
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.TopMost = true;
+            this.Controls.Add(this.labelMessage);
+            this.Controls.Add(this.progressBar);
 
-            ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

@@ -39,52 +39,52 @@ namespace UIElements
 
         private void InitializeComponent()
         {
-            labelProductName = new Label();
-            labelVersion = new Label();
-            labelCopyright = new Label();
-            buttonOK = new Button();
-            SuspendLayout();
+            this.labelProductName = new Label();
+            this.labelVersion = new Label();
+            this.labelCopyright = new Label();
+            this.buttonOK = new Button();
+            this.SuspendLayout();
 
-            labelProductName.Name = "labelProductName";
-            labelProductName.Text = GlobalTexts.ProductName;
-            labelProductName.AutoSize = true;
-            labelProductName.Font = new Font(Font.FontFamily, 10F, FontStyle.Bold);
-            labelProductName.Location = new Point(15, 15);
+            this.labelProductName.Name = "labelProductName";
+            this.labelProductName.Text = GlobalTexts.ProductName;
+            this.labelProductName.AutoSize = true;
+            this.labelProductName.Font = new Font(this.Font.FontFamily, 10F, FontStyle.Bold);
+            this.labelProductName.Location = new Point(15, 15);
 
-            labelVersion.Name = "labelVersion";
-            labelVersion.AutoSize = true;
-            labelVersion.Location = new Point(15, 45);
+            this.labelVersion.Name = "labelVersion";
+            this.labelVersion.AutoSize = true;
+            this.labelVersion.Location = new Point(15, 45);
 
-            labelCopyright.Name = "labelCopyright";
-            labelCopyright.Text = GlobalTexts.Copyright;
-            labelCopyright.AutoSize = true;
-            labelCopyright.Location = new Point(15, 70);
+            this.labelCopyright.Name = "labelCopyright";
+            this.labelCopyright.Text = GlobalTexts.Copyright;
+            this.labelCopyright.AutoSize = true;
+            this.labelCopyright.Location = new Point(15, 70);
 
-            buttonOK.Name = "buttonOK";
-            buttonOK.Text = GlobalTexts.OK;
-            buttonOK.Location = new Point(247, 100);
-            buttonOK.Size = new Size(75, 23);
-            buttonOK.TabIndex = 0;
-            buttonOK.Click += buttonOK_Click;
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Text = GlobalTexts.OK;
+            this.buttonOK.Location = new Point(247, 100);
+            this.buttonOK.Size = new Size(75, 23);
+            this.buttonOK.TabIndex = 0;
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 
-            Name = "AboutBox";
-            Text = GlobalTexts.AboutBox;
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(334, 135);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = buttonOK;
-            CancelButton = buttonOK;
-            Controls.Add(labelProductName);
-            Controls.Add(labelVersion);
-            Controls.Add(labelCopyright);
-            Controls.Add(buttonOK);
+            this.Name = "AboutBox";
+            this.Text = GlobalTexts.AboutBox;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(334, 135);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.AcceptButton = this.buttonOK;
+            this.CancelButton = this.buttonOK;
+            this.Controls.Add(this.labelProductName);
+            this.Controls.Add(this.labelVersion);
+            this.Controls.Add(this.labelCopyright);
+            this.Controls.Add(this.buttonOK);
 
-            ResumeLayout(false);
-            PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

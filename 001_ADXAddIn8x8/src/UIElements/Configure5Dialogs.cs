@@ -83,74 +83,74 @@ namespace UIElements
 
         private void InitializeComponent()
         {
-            groupBoxLogging = new GroupBox();
-            labelLogLevel = new Label();
-            comboBoxLogLevel = new ComboBox();
-            buttonViewLog = new Button();
-            buttonOK = new Button();
-            buttonCancel = new Button();
-            groupBoxLogging.SuspendLayout();
-            SuspendLayout();
+            this.groupBoxLogging = new GroupBox();
+            this.labelLogLevel = new Label();
+            this.comboBoxLogLevel = new ComboBox();
+            this.buttonViewLog = new Button();
+            this.buttonOK = new Button();
+            this.buttonCancel = new Button();
+            this.groupBoxLogging.SuspendLayout();
+            this.SuspendLayout();
 
-            labelLogLevel.Name = "labelLogLevel";
-            labelLogLevel.Text = GlobalTexts.LogLevel;
-            labelLogLevel.AutoSize = true;
-            labelLogLevel.Location = new Point(12, 28);
+            this.labelLogLevel.Name = "labelLogLevel";
+            this.labelLogLevel.Text = GlobalTexts.LogLevel;
+            this.labelLogLevel.AutoSize = true;
+            this.labelLogLevel.Location = new Point(12, 28);
 
-            comboBoxLogLevel.Name = "comboBoxLogLevel";
-            comboBoxLogLevel.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBoxLogLevel.Items.AddRange(new object[] { "Low", "Medium", "High" });
-            comboBoxLogLevel.Location = new Point(110, 24);
-            comboBoxLogLevel.Size = new Size(120, 21);
-            comboBoxLogLevel.TabIndex = 0;
+            this.comboBoxLogLevel.Name = "comboBoxLogLevel";
+            this.comboBoxLogLevel.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxLogLevel.Items.AddRange(new object[] { "Low", "Medium", "High" });
+            this.comboBoxLogLevel.Location = new Point(110, 24);
+            this.comboBoxLogLevel.Size = new Size(120, 21);
+            this.comboBoxLogLevel.TabIndex = 0;
 
-            buttonViewLog.Name = "buttonViewLog";
-            buttonViewLog.Text = GlobalTexts.ViewLog;
-            buttonViewLog.Location = new Point(240, 23);
-            buttonViewLog.Size = new Size(90, 23);
-            buttonViewLog.TabIndex = 1;
-            buttonViewLog.Click += buttonViewLog_Click;
+            this.buttonViewLog.Name = "buttonViewLog";
+            this.buttonViewLog.Text = GlobalTexts.ViewLog;
+            this.buttonViewLog.Location = new Point(240, 23);
+            this.buttonViewLog.Size = new Size(90, 23);
+            this.buttonViewLog.TabIndex = 1;
+            this.buttonViewLog.Click += new System.EventHandler(this.buttonViewLog_Click);
 
-            groupBoxLogging.Name = "groupBoxLogging";
-            groupBoxLogging.Text = GlobalTexts.Logging;
-            groupBoxLogging.Location = new Point(12, 12);
-            groupBoxLogging.Size = new Size(345, 62);
-            groupBoxLogging.Controls.Add(labelLogLevel);
-            groupBoxLogging.Controls.Add(comboBoxLogLevel);
-            groupBoxLogging.Controls.Add(buttonViewLog);
+            this.groupBoxLogging.Name = "groupBoxLogging";
+            this.groupBoxLogging.Text = GlobalTexts.Logging;
+            this.groupBoxLogging.Location = new Point(12, 12);
+            this.groupBoxLogging.Size = new Size(345, 62);
+            this.groupBoxLogging.Controls.Add(this.labelLogLevel);
+            this.groupBoxLogging.Controls.Add(this.comboBoxLogLevel);
+            this.groupBoxLogging.Controls.Add(this.buttonViewLog);
 
-            buttonOK.Name = "buttonOK";
-            buttonOK.Text = GlobalTexts.OK;
-            buttonOK.Location = new Point(201, 86);
-            buttonOK.Size = new Size(75, 23);
-            buttonOK.TabIndex = 2;
-            buttonOK.Click += buttonOK_Click;
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Text = GlobalTexts.OK;
+            this.buttonOK.Location = new Point(201, 86);
+            this.buttonOK.Size = new Size(75, 23);
+            this.buttonOK.TabIndex = 2;
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 
-            buttonCancel.Name = "buttonCancel";
-            buttonCancel.Text = GlobalTexts.Cancel;
-            buttonCancel.Location = new Point(282, 86);
-            buttonCancel.Size = new Size(75, 23);
-            buttonCancel.TabIndex = 3;
-            buttonCancel.Click += buttonCancel_Click;
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Text = GlobalTexts.Cancel;
+            this.buttonCancel.Location = new Point(282, 86);
+            this.buttonCancel.Size = new Size(75, 23);
+            this.buttonCancel.TabIndex = 3;
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 
-            Name = "Configure5Dialogs";
-            Text = GlobalTexts.Settings;
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(369, 121);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = buttonOK;
-            CancelButton = buttonCancel;
-            Controls.Add(groupBoxLogging);
-            Controls.Add(buttonOK);
-            Controls.Add(buttonCancel);
+            this.Name = "Configure5Dialogs";
+            this.Text = GlobalTexts.Settings;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(369, 121);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.AcceptButton = this.buttonOK;
+            this.CancelButton = this.buttonCancel;
+            this.Controls.Add(this.groupBoxLogging);
+            this.Controls.Add(this.buttonOK);
+            this.Controls.Add(this.buttonCancel);
 
-            groupBoxLogging.ResumeLayout(false);
-            groupBoxLogging.PerformLayout();
-            ResumeLayout(false);
+            this.groupBoxLogging.ResumeLayout(false);
+            this.groupBoxLogging.PerformLayout();
+            this.ResumeLayout(false);
         }
     }
 }

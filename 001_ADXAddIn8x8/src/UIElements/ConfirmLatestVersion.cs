@@ -26,38 +26,38 @@ namespace UIElements
 
         private void InitializeComponent()
         {
-            labelMessage = new Label();
-            buttonOK = new Button();
-            SuspendLayout();
+            this.labelMessage = new Label();
+            this.buttonOK = new Button();
+            this.SuspendLayout();
 
-            labelMessage.Name = "labelMessage";
-            labelMessage.Text = UIElementsTexts.CaptionConfirmedLatestVersion;
-            labelMessage.AutoSize = true;
-            labelMessage.Location = new Point(15, 20);
+            this.labelMessage.Name = "labelMessage";
+            this.labelMessage.Text = UIElementsTexts.CaptionConfirmedLatestVersion;
+            this.labelMessage.AutoSize = true;
+            this.labelMessage.Location = new Point(15, 20);
 
-            buttonOK.Name = "buttonOK";
-            buttonOK.Text = GlobalTexts.OK;
-            buttonOK.Location = new Point(187, 55);
-            buttonOK.Size = new Size(75, 23);
-            buttonOK.TabIndex = 0;
-            buttonOK.Click += buttonOK_Click;
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Text = GlobalTexts.OK;
+            this.buttonOK.Location = new Point(187, 55);
+            this.buttonOK.Size = new Size(75, 23);
+            this.buttonOK.TabIndex = 0;
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 
-            Name = "ConfirmLatestVersion";
-            Text = GlobalTexts.CheckForUpdates;
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(274, 90);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = buttonOK;
-            CancelButton = buttonOK;
-            Controls.Add(labelMessage);
-            Controls.Add(buttonOK);
+            this.Name = "ConfirmLatestVersion";
+            this.Text = GlobalTexts.CheckForUpdates;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(274, 90);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.AcceptButton = this.buttonOK;
+            this.CancelButton = this.buttonOK;
+            this.Controls.Add(this.labelMessage);
+            this.Controls.Add(this.buttonOK);
 
-            ResumeLayout(false);
-            PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

@@ -138,94 +138,94 @@ namespace UIElements
 
         private void InitializeComponent()
         {
-            labelFeedbackType = new Label();
-            comboBoxFeedbackType = new ComboBox();
-            labelDescription = new Label();
-            textBoxDescription = new TextBox();
-            labelRequired = new Label();
-            labelMeetingId = new Label();
-            textBoxMeetingId = new TextBox();
-            buttonSubmit = new Button();
-            buttonCancel = new Button();
-            SuspendLayout();
+            this.labelFeedbackType = new Label();
+            this.comboBoxFeedbackType = new ComboBox();
+            this.labelDescription = new Label();
+            this.textBoxDescription = new TextBox();
+            this.labelRequired = new Label();
+            this.labelMeetingId = new Label();
+            this.textBoxMeetingId = new TextBox();
+            this.buttonSubmit = new Button();
+            this.buttonCancel = new Button();
+            this.SuspendLayout();
 
-            labelFeedbackType.Name = "labelFeedbackType";
-            labelFeedbackType.Text = UIElementsTexts.CaptionFeedbackType;
-            labelFeedbackType.AutoSize = true;
-            labelFeedbackType.Location = new Point(12, 15);
+            this.labelFeedbackType.Name = "labelFeedbackType";
+            this.labelFeedbackType.Text = UIElementsTexts.CaptionFeedbackType;
+            this.labelFeedbackType.AutoSize = true;
+            this.labelFeedbackType.Location = new Point(12, 15);
 
-            comboBoxFeedbackType.Name = "comboBoxFeedbackType";
-            comboBoxFeedbackType.DropDownStyle = ComboBoxStyle.DropDownList;
-            comboBoxFeedbackType.Location = new Point(120, 12);
-            comboBoxFeedbackType.Size = new Size(250, 21);
-            comboBoxFeedbackType.TabIndex = 0;
+            this.comboBoxFeedbackType.Name = "comboBoxFeedbackType";
+            this.comboBoxFeedbackType.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxFeedbackType.Location = new Point(120, 12);
+            this.comboBoxFeedbackType.Size = new Size(250, 21);
+            this.comboBoxFeedbackType.TabIndex = 0;
 
-            labelDescription.Name = "labelDescription";
-            labelDescription.Text = UIElementsTexts.CaptionDescription;
-            labelDescription.AutoSize = true;
-            labelDescription.Location = new Point(12, 45);
+            this.labelDescription.Name = "labelDescription";
+            this.labelDescription.Text = UIElementsTexts.CaptionDescription;
+            this.labelDescription.AutoSize = true;
+            this.labelDescription.Location = new Point(12, 45);
 
-            labelRequired.Name = "labelRequired";
-            labelRequired.Text = GlobalTexts.Required;
-            labelRequired.AutoSize = true;
-            labelRequired.ForeColor = Color.Red;
-            labelRequired.Location = new Point(120, 45);
-            labelRequired.Visible = false;
+            this.labelRequired.Name = "labelRequired";
+            this.labelRequired.Text = GlobalTexts.Required;
+            this.labelRequired.AutoSize = true;
+            this.labelRequired.ForeColor = Color.Red;
+            this.labelRequired.Location = new Point(120, 45);
+            this.labelRequired.Visible = false;
 
-            textBoxDescription.Name = "textBoxDescription";
-            textBoxDescription.Multiline = true;
-            textBoxDescription.ScrollBars = ScrollBars.Vertical;
-            textBoxDescription.Location = new Point(12, 65);
-            textBoxDescription.Size = new Size(358, 120);
-            textBoxDescription.TabIndex = 1;
-            textBoxDescription.TextChanged += textBoxDescription_TextChanged;
+            this.textBoxDescription.Name = "textBoxDescription";
+            this.textBoxDescription.Multiline = true;
+            this.textBoxDescription.ScrollBars = ScrollBars.Vertical;
+            this.textBoxDescription.Location = new Point(12, 65);
+            this.textBoxDescription.Size = new Size(358, 120);
+            this.textBoxDescription.TabIndex = 1;
+            this.textBoxDescription.TextChanged += new System.EventHandler(this.textBoxDescription_TextChanged);
 
-            labelMeetingId.Name = "labelMeetingId";
-            labelMeetingId.Text = UIElementsTexts.CaptionMeetingID;
-            labelMeetingId.AutoSize = true;
-            labelMeetingId.Location = new Point(12, 200);
+            this.labelMeetingId.Name = "labelMeetingId";
+            this.labelMeetingId.Text = UIElementsTexts.CaptionMeetingID;
+            this.labelMeetingId.AutoSize = true;
+            this.labelMeetingId.Location = new Point(12, 200);
 
-            textBoxMeetingId.Name = "textBoxMeetingId";
-            textBoxMeetingId.Location = new Point(120, 197);
-            textBoxMeetingId.Size = new Size(250, 20);
-            textBoxMeetingId.TabIndex = 2;
+            this.textBoxMeetingId.Name = "textBoxMeetingId";
+            this.textBoxMeetingId.Location = new Point(120, 197);
+            this.textBoxMeetingId.Size = new Size(250, 20);
+            this.textBoxMeetingId.TabIndex = 2;
 
-            buttonSubmit.Name = "buttonSubmit";
-            buttonSubmit.Text = GlobalTexts.Submit;
-            buttonSubmit.Location = new Point(214, 232);
-            buttonSubmit.Size = new Size(75, 23);
-            buttonSubmit.TabIndex = 3;
-            buttonSubmit.Click += buttonSubmit_Click;
+            this.buttonSubmit.Name = "buttonSubmit";
+            this.buttonSubmit.Text = GlobalTexts.Submit;
+            this.buttonSubmit.Location = new Point(214, 232);
+            this.buttonSubmit.Size = new Size(75, 23);
+            this.buttonSubmit.TabIndex = 3;
+            this.buttonSubmit.Click += new System.EventHandler(this.buttonSubmit_Click);
 
-            buttonCancel.Name = "buttonCancel";
-            buttonCancel.Text = GlobalTexts.Cancel;
-            buttonCancel.Location = new Point(295, 232);
-            buttonCancel.Size = new Size(75, 23);
-            buttonCancel.TabIndex = 4;
-            buttonCancel.Click += buttonCancel_Click;
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Text = GlobalTexts.Cancel;
+            this.buttonCancel.Location = new Point(295, 232);
+            this.buttonCancel.Size = new Size(75, 23);
+            this.buttonCancel.TabIndex = 4;
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 
-            Name = "FeedbackDialog";
-            Text = UIElementsTexts.CaptionSendFeedback;
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(382, 267);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            CancelButton = buttonCancel;
-            Controls.Add(labelFeedbackType);
-            Controls.Add(comboBoxFeedbackType);
-            Controls.Add(labelDescription);
-            Controls.Add(labelRequired);
-            Controls.Add(textBoxDescription);
-            Controls.Add(labelMeetingId);
-            Controls.Add(textBoxMeetingId);
-            Controls.Add(buttonSubmit);
-            Controls.Add(buttonCancel);
+            this.Name = "FeedbackDialog";
+            this.Text = UIElementsTexts.CaptionSendFeedback;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(382, 267);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.CancelButton = this.buttonCancel;
+            this.Controls.Add(this.labelFeedbackType);
+            this.Controls.Add(this.comboBoxFeedbackType);
+            this.Controls.Add(this.labelDescription);
+            this.Controls.Add(this.labelRequired);
+            this.Controls.Add(this.textBoxDescription);
+            this.Controls.Add(this.labelMeetingId);
+            this.Controls.Add(this.textBoxMeetingId);
+            this.Controls.Add(this.buttonSubmit);
+            this.Controls.Add(this.buttonCancel);
 
-            ResumeLayout(false);
-            PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

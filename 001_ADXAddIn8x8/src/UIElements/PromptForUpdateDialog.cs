@@ -58,46 +58,46 @@ namespace UIElements
 
         private void InitializeComponent()
         {
-            labelMessage = new Label();
-            buttonUpgradeNow = new Button();
-            buttonLater = new Button();
-            SuspendLayout();
+            this.labelMessage = new Label();
+            this.buttonUpgradeNow = new Button();
+            this.buttonLater = new Button();
+            this.SuspendLayout();
 
-            labelMessage.Name = "labelMessage";
-            labelMessage.AutoSize = true;
-            labelMessage.Location = new Point(15, 20);
+            this.labelMessage.Name = "labelMessage";
+            this.labelMessage.AutoSize = true;
+            this.labelMessage.Location = new Point(15, 20);
 
-            buttonUpgradeNow.Name = "buttonUpgradeNow";
-            buttonUpgradeNow.Text = GlobalTexts.UpgradeNow;
-            buttonUpgradeNow.Location = new Point(141, 55);
-            buttonUpgradeNow.Size = new Size(90, 23);
-            buttonUpgradeNow.TabIndex = 0;
-            buttonUpgradeNow.Click += buttonUpgradeNow_Click;
+            this.buttonUpgradeNow.Name = "buttonUpgradeNow";
+            this.buttonUpgradeNow.Text = GlobalTexts.UpgradeNow;
+            this.buttonUpgradeNow.Location = new Point(141, 55);
+            this.buttonUpgradeNow.Size = new Size(90, 23);
+            this.buttonUpgradeNow.TabIndex = 0;
+            this.buttonUpgradeNow.Click += new System.EventHandler(this.buttonUpgradeNow_Click);
 
-            buttonLater.Name = "buttonLater";
-            buttonLater.Text = GlobalTexts.Later;
-            buttonLater.Location = new Point(237, 55);
-            buttonLater.Size = new Size(75, 23);
-            buttonLater.TabIndex = 1;
-            buttonLater.Click += buttonLater_Click;
+            this.buttonLater.Name = "buttonLater";
+            this.buttonLater.Text = GlobalTexts.Later;
+            this.buttonLater.Location = new Point(237, 55);
+            this.buttonLater.Size = new Size(75, 23);
+            this.buttonLater.TabIndex = 1;
+            this.buttonLater.Click += new System.EventHandler(this.buttonLater_Click);
 
-            Name = "PromptForUpdateDialog";
-            Text = GlobalTexts.CheckForUpdates;
-            AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(324, 90);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = buttonUpgradeNow;
-            CancelButton = buttonLater;
-            Controls.Add(labelMessage);
-            Controls.Add(buttonUpgradeNow);
-            Controls.Add(buttonLater);
+            this.Name = "PromptForUpdateDialog";
+            this.Text = GlobalTexts.CheckForUpdates;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(324, 90);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.AcceptButton = this.buttonUpgradeNow;
+            this.CancelButton = this.buttonLater;
+            this.Controls.Add(this.labelMessage);
+            this.Controls.Add(this.buttonUpgradeNow);
+            this.Controls.Add(this.buttonLater);
 
-            ResumeLayout(false);
-            PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

@@ -39,7 +39,7 @@ namespace ADXAddIn8x8.Forms
         /// </summary>
         public void ShowForXSeconds(int seconds)
         {
-            closeTimer.Interval = Math.Max(1, seconds) * 1000;
+            closeTimer.Interval = seconds * 1000;
             Show();
             closeTimer.Start();
         }
@@ -90,50 +90,50 @@ namespace ADXAddIn8x8.Forms
 
         private void InitializeComponent()
         {
-            components = new Container();
-            closeTimer = new Timer(components);
-            pictureBoxUser = new RoundPictureBox();
-            labelFullName = new Label();
-            labelExtension = new Label();
-            ((ISupportInitialize)pictureBoxUser).BeginInit();
-            SuspendLayout();
+            this.components = new Container();
+            this.closeTimer = new Timer(this.components);
+            this.pictureBoxUser = new RoundPictureBox();
+            this.labelFullName = new Label();
+            this.labelExtension = new Label();
+            ((ISupportInitialize)this.pictureBoxUser).BeginInit();
+            this.SuspendLayout();
 
-            closeTimer.Tick += closeTimer_Tick;
+            this.closeTimer.Tick += new System.EventHandler(this.closeTimer_Tick);
 
-            pictureBoxUser.Name = "pictureBoxUser";
-            pictureBoxUser.BackColor = Color.LightGray;
-            pictureBoxUser.Font = new Font(Font.FontFamily, 14F, FontStyle.Bold);
-            pictureBoxUser.SizeMode = PictureBoxSizeMode.Zoom;
-            pictureBoxUser.Location = new Point(12, 12);
-            pictureBoxUser.Size = new Size(56, 56);
+            this.pictureBoxUser.Name = "pictureBoxUser";
+            this.pictureBoxUser.BackColor = Color.LightGray;
+            this.pictureBoxUser.Font = new Font(this.Font.FontFamily, 14F, FontStyle.Bold);
+            this.pictureBoxUser.SizeMode = PictureBoxSizeMode.Zoom;
+            this.pictureBoxUser.Location = new Point(12, 12);
+            this.pictureBoxUser.Size = new Size(56, 56);
 
-            labelFullName.Name = "labelFullName";
-            labelFullName.AutoSize = true;
-            labelFullName.Font = new Font(Font.FontFamily, 10F, FontStyle.Bold);
-            labelFullName.Location = new Point(80, 20);
+            this.labelFullName.Name = "labelFullName";
+            this.labelFullName.AutoSize = true;
+            this.labelFullName.Font = new Font(this.Font.FontFamily, 10F, FontStyle.Bold);
+            this.labelFullName.Location = new Point(80, 20);
 
-            labelExtension.Name = "labelExtension";
-            labelExtension.AutoSize = true;
-            labelExtension.Location = new Point(80, 44);
+            this.labelExtension.Name = "labelExtension";
+            this.labelExtension.AutoSize = true;
+            this.labelExtension.Location = new Point(80, 44);
 
-            Name = "WelcomeForm";
-            Text = GlobalTexts.ProductName;
-            AutoScaleMode = AutoScaleMode.Font;
-            BackColor = Color.White;
-            ClientSize = new Size(280, 80);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            ShowInTaskbar = false;
-            TopMost = true;
-            StartPosition = FormStartPosition.Manual;
+            this.Name = "WelcomeForm";
+            this.Text = GlobalTexts.ProductName;
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.BackColor = Color.White;
+            this.ClientSize = new Size(280, 80);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.ShowInTaskbar = false;
+            this.TopMost = true;
+            this.StartPosition = FormStartPosition.Manual;
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
-            Location = new Point(area.Right - Width - 10, area.Bottom - Height - 10);
-            Controls.Add(pictureBoxUser);
-            Controls.Add(labelFullName);
-            Controls.Add(labelExtension);
+            this.Location = new Point(area.Right - this.Width - 10, area.Bottom - this.Height - 10);
+            this.Controls.Add(this.pictureBoxUser);
+            this.Controls.Add(this.labelFullName);
+            this.Controls.Add(this.labelExtension);
 
-            ((ISupportInitialize)pictureBoxUser).EndInit();
-            ResumeLayout(false);
-            PerformLayout();
+            ((ISupportInitialize)this.pictureBoxUser).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
