@@ -30,8 +30,6 @@ namespace AddinExpress.MSO
 
     public enum ADXRibbonControlPropertyType
     {
-        Caption,
-        Enabled,
         Visible
     }
 

@@ -1,13 +1,12 @@
 // Stand-in for a browser engine of Mono's System.Windows.Forms.WebBrowser: the assembly "mono-webkit" that Mono
 // loads (from the program's folder) when MONO_BROWSER_ENGINE=webkit. It fetches pages with WebRequest, following
-// redirects itself, keeps their text, and raises the load events on the control's thread for the address it ends
-// on; back and forward come from its own history. It renders nothing and has no DOM.
+// redirects itself, and raises the load events on the control's thread for the address it ends on; back and
+// forward come from its own history of addresses. It renders nothing and has no DOM.
 
 using Mono.WebBrowser;
 using Mono.WebBrowser.DOM;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Threading;
 
@@ -15,16 +14,7 @@ namespace Mono.WebKit
 {
     public class WebBrowser : IWebBrowser, INavigation
     {
-        private const int MaxRedirects = 20;
-
-        private class Page
-        {
-            public string Url;
-            public string Text;
-        }
-
-        private readonly List<Page> _history = new List<Page>();
-        private readonly CookieContainer _cookies = new CookieContainer();
+        private readonly List<string> _history = new List<string>();
         private int _current = -1;
         // Raised by every navigation, so the answer to an older one is dropped when it arrives late.
         private int _navigation;
@@ -122,7 +112,7 @@ namespace Mono.WebKit
             int navigation = ++_navigation;
             ThreadPool.QueueUserWorkItem(state =>
             {
-                Page page = Fetch(url);
+                string page = Fetch(url);
                 _ui.Post(s => Arrived(navigation, page), null);
             });
         }
@@ -142,7 +132,7 @@ namespace Mono.WebKit
         /// A fetched page becomes the newest history entry (dropping any forward entries) unless a later
         /// navigation or the control's disposal came first.
         /// </summary>
-        private void Arrived(int navigation, Page page)
+        private void Arrived(int navigation, string page)
         {
             if (_shutdown || navigation != _navigation)
                 return;
@@ -153,7 +143,7 @@ namespace Mono.WebKit
         }
 
         /// <summary>
-        /// Shows a history entry again from its kept text; the events follow on the form's thread, as for a fetch.
+        /// Shows a history entry again without fetching it; the events follow on the form's thread, as for a fetch.
         /// </summary>
         private bool Open(int index)
         {
@@ -161,7 +151,7 @@ namespace Mono.WebKit
                 return false;
             int navigation = ++_navigation;
             _current = index;
-            Page page = _history[index];
+            string page = _history[index];
             _ui.Post(s =>
             {
                 if (!_shutdown && navigation == _navigation)
@@ -170,68 +160,40 @@ namespace Mono.WebKit
             return true;
         }
 
-        private void Finish(Page page)
+        private void Finish(string page)
         {
-            LoadCommited?.Invoke(this, new LoadCommitedEventArgs(page.Url));
-            LoadFinished?.Invoke(this, new LoadFinishedEventArgs(page.Url));
+            LoadCommited?.Invoke(this, new LoadCommitedEventArgs(page));
+            LoadFinished?.Invoke(this, new LoadFinishedEventArgs(page));
         }
 
         /// <summary>
         /// Every hop goes through WebRequest.Create, so the program's RegisterPrefix creators apply to each
         /// address. The page keeps the named address, never where a creator sent the request.
         /// </summary>
-        private Page Fetch(string url)
+        private string Fetch(string url)
         {
-            Page page = new Page { Url = url, Text = string.Empty };
             try
             {
-                for (int hop = 0; hop <= MaxRedirects; hop++)
+                while (true)
                 {
-                    WebRequest request = WebRequest.Create(page.Url);
+                    WebRequest request = WebRequest.Create(url);
                     HttpWebRequest http = request as HttpWebRequest;
                     if (http != null)
-                    {
                         http.AllowAutoRedirect = false;
-                        http.CookieContainer = _cookies;
-                    }
-                    using (WebResponse response = GetResponse(request))
+                    using (WebResponse response = request.GetResponse())
                     {
                         int status = (int)((response as HttpWebResponse)?.StatusCode ?? 0);
                         string location = response.Headers[HttpResponseHeader.Location];
-                        if (status >= 300 && status < 400 && !string.IsNullOrEmpty(location))
-                        {
-                            page.Url = new Uri(new Uri(page.Url), location).AbsoluteUri;
-                            continue;
-                        }
-                        using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                        {
-                            page.Text = reader.ReadToEnd();
-                        }
-                        return page;
+                        if (status < 300 || status >= 400 || string.IsNullOrEmpty(location))
+                            return url;
+                        url = new Uri(new Uri(url), location).AbsoluteUri;
                     }
                 }
-                page.Text = "Too many redirects";
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
                 // As a browser shows its error page, the load still finishes, for the address that failed.
-                page.Text = ex.Message;
-            }
-            return page;
-        }
-
-        /// <summary>
-        /// Error statuses are pages too.
-        /// </summary>
-        private static WebResponse GetResponse(WebRequest request)
-        {
-            try
-            {
-                return request.GetResponse();
-            }
-            catch (WebException ex) when (ex.Response != null)
-            {
-                return ex.Response;
+                return url;
             }
         }
     }

@@ -39,8 +39,6 @@ namespace OutlookHost
             }
         }
 
-        public IEnumerable<WordStyle> StyleList => _styles;
-
         public WordDocument Tables => this;
         public WordDocument Paragraphs => this;
         public WordDocument Styles => this;
