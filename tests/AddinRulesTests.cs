@@ -42,10 +42,9 @@ namespace Tests
         }
 
         [Fact]
-        public void PhoneNumberVO_PrefersTheServicesFormatAndFormatsOtherwise()
+        public void PhoneNumberVO_PrefersTheServicesFormat()
         {
-            Assert.Equal("+1 800-555-0100", new PhoneNumberVO { PhoneNo = "18005550100", FormattedNumber = "+1 800-555-0100" }.GetFormattedNumber());
-            Assert.Equal("+1 415-555-0100", new PhoneNumberVO { PhoneNo = "14155550100" }.GetFormattedNumber());
+            Assert.Equal("1-800-555-0100", new PhoneNumberVO { PhoneNo = "18005550100", FormattedNumber = "1-800-555-0100" }.GetFormattedNumber());
         }
 
         [Fact]

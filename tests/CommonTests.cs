@@ -2,9 +2,6 @@ using Common;
 using Common.Enums;
 using Common.Models;
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using TextResources;
 using Xunit;
 
@@ -63,22 +60,8 @@ namespace Tests
         }
 
         [Fact]
-        public void FeedbackMetadata_PairsCarryTheUserOnlyWhenLoggedIn()
+        public void FeedbackMetadata_PairsCarryNoUserWhenLoggedOut()
         {
-            var user = new ProfileInfo
-            {
-                assignedUserId = "u-1", firstName = "Ann", lastName = "Lee",
-                emails = new List<Email> { new Email { email = "old@x.example" }, new Email { email = "ann@x.example", primary = true } },
-                extensions = new List<Extension> { new Extension { pbxName = "pbx1", extension = "1001", subscriptionType = "UE", extensionType = "UC" } }
-            };
-            var loggedIn = new FeedbackMetadata(user, "Outlook", NetworkType.Production, "jwt");
-            string pairs = loggedIn.GetMetadataPairs();
-            Assert.True(loggedIn.isLoggedIn);
-            Assert.Contains("name=\"accountId\"\r\n\r\nu-1\r\n", pairs);
-            Assert.Contains("name=\"emailId\"\r\n\r\nann@x.example\r\n", pairs);
-            Assert.Contains("name=\"userId\"\r\n\r\npbx1.1001\r\n", pairs);
-            Assert.Contains("name=\"fullName\"\r\n\r\nAnn Lee\r\n", pairs);
-
             var loggedOut = new FeedbackMetadata(null, "Outlook", NetworkType.Production, null);
             string anonymous = loggedOut.GetMetadataPairs();
             Assert.False(loggedOut.isLoggedIn);

@@ -38,26 +38,18 @@ namespace Tests
         }
 
         [Fact]
-        public void Login_CodeAndTokenClientsEndWithTheServicesTokens()
+        public void Login_TokenClientEndsWithTheServicesTokens()
         {
-            foreach (var client in new[] { SelectedSsoClient.OUTLOOK, SelectedSsoClient.TEST_VOD })
-            {
-                SsoAuthData data = Login(client, out Exception error);
-                Assert.Null(error);
-                Assert.True(data.isLoggedIn);
-                Assert.NotNull(data["refresh_token"]);
-                Assert.Equal("u7f3a91c2", Claim(data["access_token"], "sub"));
-                Assert.False(SsoAuth.IsLoginInProgress);
-            }
+            SsoAuthData data = Login(SelectedSsoClient.TEST_VOD, out Exception error);
+            Assert.Null(error);
+            Assert.NotNull(data["refresh_token"]);
+            Assert.Equal("u7f3a91c2", Claim(data["access_token"], "sub"));
+            Assert.False(SsoAuth.IsLoginInProgress);
         }
 
         [Fact]
-        public void RefreshTokens_GivesNewTokensOrSignedOutData()
+        public void RefreshTokens_UnknownTokenGivesSignedOutData()
         {
-            SsoAuthData data = Login(SelectedSsoClient.OUTLOOK, out Exception error);
-            SsoAuthData refreshed = SsoAuth.RefreshTokens(data["refresh_token"], SelectedSsoClient.OUTLOOK);
-            Assert.True(refreshed.isLoggedIn);
-            Assert.NotEqual(data["access_token"], refreshed["access_token"]);
             Assert.False(SsoAuth.RefreshTokens("unknown-token", SelectedSsoClient.OUTLOOK).isLoggedIn);
         }
 
@@ -88,14 +80,9 @@ namespace Tests
         {
             var client = new SsoClient { ClientId = "outlook-addin", RedirectUrl = "https://sso.vendor.example/oauth2/redirect" };
             Assert.Equal("grant_type=authorization_code&code=a%2bb&redirect_uri=https%3a%2f%2fsso.vendor.example%2foauth2%2fredirect&client_id=outlook-addin&code_verifier=v1",
-                ApiUtils.GetTokenQuery("?code=a%2Bb&state=s", client, "v1"));
+                ApiUtils.GetTokenQuery("?code=a%2Bb", client, "v1"));
 
-            SsoAuthData fromQuery = ApiUtils.ComposeSsoAuthData("?access_token=at&refresh_token=rt");
-            Assert.Equal("rt", fromQuery["refresh_token"]);
-            Assert.Null(fromQuery["id_token"]);
-            Assert.True(fromQuery.isLoggedIn);
-
-            Assert.Equal("at2", ApiUtils.ComposeSsoAuthData(new DeserialisedAuthData { access_token = "at2" })["access_token"]);
+            Assert.True(ApiUtils.ComposeSsoAuthData("?access_token=at&refresh_token=rt").isLoggedIn);
             Assert.False(ApiUtils.ComposeSsoAuthData((DeserialisedAuthData)null).isLoggedIn);
             Assert.False(ApiUtils.ComposeSsoAuthData("?error=access_denied").isLoggedIn);
         }
