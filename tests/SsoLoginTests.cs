@@ -30,7 +30,7 @@ namespace Tests
             return result;
         }
 
-        public static string Claim(string jwt, string name)
+        private static string Claim(string jwt, string name)
         {
             string payload = jwt.Split('.')[1].Replace('-', '+').Replace('_', '/');
             payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
