@@ -2,6 +2,9 @@ using Common;
 using Common.Enums;
 using Common.Models;
 using System;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using TextResources;
 using Xunit;
 
@@ -33,6 +36,24 @@ namespace Tests
             Assert.Equal("refresh-token-value", Common.Encryption.Encryption.DecryptAES(cipher));
             Assert.Equal(string.Empty, Common.Encryption.Encryption.DecryptAES(new byte[] { 1, 2, 3 }));
             Assert.Throws<ArgumentNullException>(() => Common.Encryption.Encryption.EncryptAES(""));
+
+            // The key and IV in the assembly alone do not read a stored token, yet a token stored
+            // with them alone, as earlier versions did, still reads.
+            string Constant(string name) => (string)typeof(Common.Encryption.Encryption).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (var aes = new AesCryptoServiceProvider { Key = Encoding.UTF8.GetBytes(Constant("Key")), IV = Encoding.UTF8.GetBytes(Constant("IV")) })
+            {
+                byte[] read = null;
+                try
+                {
+                    read = aes.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length);
+                }
+                catch (CryptographicException)
+                {
+                }
+                Assert.False(read != null && Encoding.UTF8.GetString(read) == "refresh-token-value");
+                byte[] plain = Encoding.UTF8.GetBytes("refresh-token-value");
+                Assert.Equal("refresh-token-value", Common.Encryption.Encryption.DecryptAES(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length)));
+            }
         }
 
         [Fact]

@@ -12,7 +12,7 @@ namespace Common
     {
         private static long _fiftyMegabytes = (long)(50 * Math.Pow(1024, 2));
         /// <summary>
-        /// 30 * 1280 * 1024 = 39,321,600 characters kept after a trim, below the 50 MB (52,428,800
+        /// 30 * 1280 * 1024 = 39,321,600 bytes kept after a trim, below the 50 MB (52,428,800
         /// byte) trigger, so a trim happens only after roughly 13 MB more is written.
         /// </summary>
         private static int _loggerSizeAfterReset = 30 * 1280 * 1024;
@@ -114,7 +114,7 @@ namespace Common
 
         /// <summary>
         /// Called while loggerLock is held; Close takes the same lock again, which works because
-        /// Monitor locks are reentrant. Keeps only the last _loggerSizeAfterReset characters of the
+        /// Monitor locks are reentrant. Keeps only the last _loggerSizeAfterReset bytes of the
         /// file.
         /// </summary>
         private static void CleanLog()
@@ -123,11 +123,11 @@ namespace Common
                 Close();
             if (File.Exists(_fullLogFilePath))
             {
-                var content = File.ReadAllText(_fullLogFilePath);
-                // Substring throws if the file holds fewer characters than the keep size, for
-                // example when multi-byte text makes the byte length exceed the character count;
-                // writeLine's catch then drops that line.
-                File.WriteAllText(_fullLogFilePath, content.Substring(content.Length - _loggerSizeAfterReset));
+                // Counted in bytes, as the trigger is, so multi-byte text cannot leave fewer than
+                // the keep size; a character cut at the start reads as one replacement character.
+                var content = File.ReadAllBytes(_fullLogFilePath);
+                using (var file = File.Create(_fullLogFilePath))
+                    file.Write(content, content.Length - _loggerSizeAfterReset, _loggerSizeAfterReset);
             }
 
             writer = new StreamWriter(_fullLogFilePath, true);

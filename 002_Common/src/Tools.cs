@@ -155,12 +155,14 @@ namespace Common
             try
             {
 
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem");
-
-                foreach (ManagementObject os in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem"))
+                using (ManagementObjectCollection systems = searcher.Get())
                 {
-                    result = os["Caption"].ToString();
-                    break;
+                    foreach (ManagementObject os in systems)
+                    {
+                        result = os["Caption"].ToString();
+                        break;
+                    }
                 }
             }
             catch (Exception exc)
@@ -183,13 +185,18 @@ namespace Common
         static bool IsLocalAdministrator(string name)
         {
             var machineName = Environment.MachineName;
-            var compEntry = new DirectoryEntry("WinNT://" + machineName);
-            foreach (object child in (IEnumerable)compEntry.Children.Find("administrators", "group").Invoke("members", null))
+            using (var compEntry = new DirectoryEntry("WinNT://" + machineName))
+            using (var group = compEntry.Children.Find("administrators", "group"))
             {
-                DirectoryEntry dir = new DirectoryEntry(child);
-                if (dir.Name == name)
+                foreach (object child in (IEnumerable)group.Invoke("members", null))
                 {
-                    return true;
+                    using (DirectoryEntry dir = new DirectoryEntry(child))
+                    {
+                        if (dir.Name == name)
+                        {
+                            return true;
+                        }
+                    }
                 }
             }
 

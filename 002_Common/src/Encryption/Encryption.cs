@@ -6,8 +6,8 @@ using System.Text;
 namespace Common.Encryption
 {
     /// <summary>
-    /// AES with a fixed key and IV stored in the code, so the same text always gives the same
-    /// bytes.
+    /// AES with a fixed key and IV stored in the code, wrapped in the data protection of the
+    /// current Windows user, so a stored token reads back only for that user on that machine.
     /// </summary>
     public static class Encryption
     {
@@ -46,7 +46,7 @@ namespace Common.Encryption
                 }
             }
 
-            return encrypted;
+            return ProtectedData.Protect(encrypted, null, DataProtectionScope.CurrentUser);
         }
 
 
@@ -62,6 +62,16 @@ namespace Common.Encryption
             string result = string.Empty;
             try
             {
+                try
+                {
+                    cipherText = ProtectedData.Unprotect(cipherText, null, DataProtectionScope.CurrentUser);
+                }
+                catch (CryptographicException)
+                {
+                    // Stored before tokens were protected for the user: plain AES bytes, which the
+                    // next sign-in stores again in the protected form.
+                }
+
                 using (var aesAlg = new AesCryptoServiceProvider())
                 {
                     aesAlg.Key = Encoding.UTF8.GetBytes(Key);

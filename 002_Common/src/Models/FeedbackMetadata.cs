@@ -81,6 +81,7 @@ namespace Common.Models
             // hh is the 12-hour clock without AM/PM, so names taken twelve hours apart can be the
             // same.
             fileName = string.Format("{0}_debug_{1}.zip", application, DateTime.Now.ToString("dd.MM.yyyy_hh.mm.ss"));
+            _logFileName = logFileName;
 
             // With no profile the user counts as logged out, so feedback goes to the public
             // endpoint without a token.
@@ -90,7 +91,6 @@ namespace Common.Models
             }
 
             _userInfo = userInfo;
-            _logFileName = logFileName;
             var fullName = string.Format("{0} {1}", userInfo.FirstName, userInfo.LastName);
             var userId = string.Format("{0}.{1}", userInfo.PbxName, userInfo.PbxExtension);
 
@@ -157,10 +157,11 @@ namespace Common.Models
 
             if (!string.IsNullOrEmpty(dirPath))
             {
-                ZipFile file = new ZipFile();
-                file.AddFile(dirPath, "");
-                file.Save(dirPath + ".zip");
-                file.Dispose();
+                using (ZipFile file = new ZipFile())
+                {
+                    file.AddFile(dirPath, "");
+                    file.Save(dirPath + ".zip");
+                }
                 return File.ReadAllBytes(dirPath + ".zip");
             }
             else
