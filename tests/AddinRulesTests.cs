@@ -66,6 +66,10 @@ namespace Tests
             Assert.Equal(2, copy.AccountPhones.PhoneNumbers.Count);
             Assert.Equal(DialInNumberType.TOLL_FREE_NUMBER, copy.AccountPhones.PhoneNumbers[1].DialInNumberType);
             Assert.Equal("u7f3a91c2", copy.GetHosts()[0].userId);
+
+            // Without dial-in numbers the body is still written, with no one-tap line.
+            controls.AccountPhones.PhoneNumbers.Clear();
+            Assert.DoesNotContain(",,123456789#", controls.GetMeetingDescriptionForPlainTextBody("Ann Lee"));
         }
     }
 }

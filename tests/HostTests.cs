@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using ADXAddIn8x8;
 using ADXAddIn8x8.SSO;
@@ -10,6 +12,7 @@ using ADXAddIn8x8.VMMS.Enums;
 using AmplitudeSharp;
 using Common;
 using Common.Encryption;
+using Common.Enums;
 using Common.Models;
 using Common.RegistryOperations;
 using Microsoft.Win32;
@@ -86,6 +89,8 @@ namespace Tests
         [Fact]
         public void Job04_AppointmentButton_AddsMeetingInPlainAndHtmlBodiesThenOffersJoin()
         {
+            // A temporary invite that an earlier failed insert left behind is not inserted again.
+            File.WriteAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "jitsiInvite.html"), "<p>Stale invite</p>");
             foreach (bool plainText in new[] { true, false })
             {
                 var appointment = new Appointment(null) { Location = "Room 4", Body = "Agenda" };
@@ -100,6 +105,7 @@ namespace Tests
                 Assert.StartsWith("Agenda", appointment.Body);
                 Assert.Contains("Maria Jensen is inviting you to a meeting.", appointment.Body);
                 Assert.Contains(url, appointment.Body);
+                Assert.DoesNotContain("Stale invite", appointment.Body);
                 Assert.Equal("Join Meeting", inspector.RibbonButtons.First().Text);
                 inspector.Close();
 
@@ -202,6 +208,15 @@ namespace Tests
             Assert.Contains("Ribbon test feedback", fields);
             Assert.Contains("customerpbx.1001", fields);
             Assert.Single(Directory.GetFiles(folder, "*.zip"));
+
+            // Logged out, with a log file of its own: that file is the one zipped and sent.
+            string[] received = Directory.GetFiles(folder, "*.zip");
+            File.WriteAllText(Path.Combine(Logger.AppDataPath, "feedback-test.log"), "own log");
+            Assert.True(new FeedbackMetadata(null, "Outlook", NetworkType.Production, null, "feedback-test.log").SendFeedback(FeedbackType.bug, "Logged out", ""));
+            using (var zip = Ionic.Zip.ZipFile.Read(Directory.GetFiles(folder, "*.zip").Except(received).Single()))
+            {
+                Assert.Equal(new[] { "feedback-test.log" }, zip.EntryFileNames);
+            }
         }
 
         [Fact]
@@ -219,18 +234,29 @@ namespace Tests
         [Fact]
         public void Job13_MeetingControls_WriteTheWordBody()
         {
-            var document = new WordDocument();
-            var word = OfficeProxy.Create(document, "Microsoft.Office.Interop.Word.Document");
-            typeof(ADXAddIn8x8.MeetingControl.Models.MeetingControls).GetMethod("GetMeetingDescriptionForWordBody")
-                .Invoke(AddinRulesTests.Controls(), new[] { word, "Ann Lee" });
+            string[] WordBody(ADXAddIn8x8.MeetingControl.Models.MeetingControls controls)
+            {
+                var document = new WordDocument();
+                var word = OfficeProxy.Create(document, "Microsoft.Office.Interop.Word.Document");
+                typeof(ADXAddIn8x8.MeetingControl.Models.MeetingControls).GetMethod("GetMeetingDescriptionForWordBody")
+                    .Invoke(controls, new[] { word, "Ann Lee" });
+                return document.Text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            }
 
-            string[] lines = document.Text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            string[] lines = WordBody(AddinRulesTests.Controls());
             Assert.Contains("Ann Lee is inviting you to a meeting.", lines);
             Assert.Contains("Join the meeting", lines);
             Assert.Contains("Meeting ID: 123 456 789 #", lines);
             Assert.Contains("+14155550100,,123456789#", lines);
             Assert.Contains("United States\tToll-Free\t+1 800-555-0100", lines);
             Assert.Contains("Dial 123456789@192.0.2.10", lines);
+            Assert.Equal("https://rooms.example/systems", lines.Last());
+
+            // Without dial-in numbers the whole invitation is still written, with no one-tap line.
+            var noNumbers = AddinRulesTests.Controls();
+            noNumbers.AccountPhones.PhoneNumbers.Clear();
+            lines = WordBody(noNumbers);
+            Assert.DoesNotContain("+14155550100,,123456789#", lines);
             Assert.Equal("https://rooms.example/systems", lines.Last());
         }
 
@@ -246,6 +272,12 @@ namespace Tests
             OutlookItemsEventsClass.HideProgress();
             Assert.Null(field.GetValue(null));
             Assert.True(shown.IsDisposed);
+
+            // Hidden before its thread has shown it: no window is left open.
+            OutlookItemsEventsClass.ShowProgress("Saving");
+            OutlookItemsEventsClass.HideProgress();
+            System.Threading.Thread.Sleep(500);
+            Assert.Null(field.GetValue(null));
         }
 
         [Fact]
@@ -264,6 +296,31 @@ namespace Tests
                 var unreachable = VMMSRequest.sendVMMSRequest<JitsiInvite, object>(VMMSOperationTypes.GetJitsiInvite, null, Guid.NewGuid());
                 Assert.Equal(HttpStatusCode.GatewayTimeout, unreachable.StatusCode);
                 Assert.Equal("No network connection. Please check your connection and try again.", unreachable.ErrorMessage);
+
+                // An error page that is not JSON is mapped by its status.
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                var serve = new System.Threading.Thread(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    {
+                        var reader = new StreamReader(stream);
+                        while (!string.IsNullOrEmpty(reader.ReadLine()))
+                        {
+                        }
+                        string page = "<html><body>Bad Gateway</body></html>";
+                        byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 502 Bad Gateway\r\nContent-Type: text/html\r\nContent-Length: " + page.Length + "\r\nConnection: close\r\n\r\n" + page);
+                        stream.Write(reply, 0, reply.Length);
+                    }
+                });
+                serve.Start();
+                Services.ServiceRedirect.Register("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+                var errorPage = VMMSRequest.sendVMMSRequest<JitsiInvite, object>(VMMSOperationTypes.GetJitsiInvite, null, Guid.NewGuid());
+                serve.Join();
+                listener.Stop();
+                Assert.Equal(HttpStatusCode.BadGateway, errorPage.StatusCode);
+                Assert.Equal("Something went wrong. Please try again later.", errorPage.ErrorMessage);
             }
             finally
             {

@@ -426,9 +426,10 @@ namespace ADXAddIn8x8 {
                 // The confirmation box only appears when the check returns false. Other outcomes
                 // are left to VersionUpdate.
                 if (!ADXAddIn8x8.VMMS.API.VersionUpdate.checkForUpdates(true)) {
-                    Form confirmBox = new ConfirmLatestVersion();
-                    confirmBox.StartPosition = FormStartPosition.CenterParent;
-                    confirmBox.ShowDialog();
+                    using (Form confirmBox = new ConfirmLatestVersion()) {
+                        confirmBox.StartPosition = FormStartPosition.CenterParent;
+                        confirmBox.ShowDialog();
+                    }
                 }
             } catch (Exception ex) {
                 Common.Logger.LogError(ex);

@@ -14,7 +14,11 @@ namespace ADXAddIn8x8.VMMS
 
             if (pictureContent != null)
             {
-                var image = Image.FromStream(pictureContent);
+                // An image read from a stream needs that stream for its whole life, so a copy is
+                // returned and the stream can be closed.
+                Image image;
+                using (var streamImage = Image.FromStream(pictureContent))
+                    image = new Bitmap(streamImage);
                 pictureContent.Dispose();
                 return image;
             }

@@ -25,9 +25,8 @@ namespace ADXAddIn8x8.MeetingControl.Models
         public string GetDIDsText()
         {
             string Text = string.Empty;
-            // The heading is added when any number exists, even if none pass the filter, leaving a
-            // heading with no lines.
-            if (PhoneNumbers.Count > 0)
+            // The heading is added only when a toll-free or virtual number with a value follows it.
+            if (PhoneNumbers.Any(x => x.IsTNorVN && !string.IsNullOrEmpty(x.PhoneNo)))
             {
                 Text += $"{AddinModuleTexts.BodyOtherDialInNumbers} {Environment.NewLine}";
                 foreach (var p in PhoneNumbers.Where(x => x.IsTNorVN))

@@ -153,10 +153,11 @@ namespace ADXAddIn8x8.MeetingControl.Models
              range.Font.Bold = 1;
             doc.Paragraphs.Add();
 
-            // Uses the first dial-in number only, so an empty PhoneNumbers list throws here before
-            // the table is written. With PhoneNo "14155550100" and code "123456" the line reads
-            // "+14155550100,,123456#"; each comma is a dial pause before the code.
-            doc.Paragraphs.Last.Range.InsertAfter(String.Format("+{0},,{1}#", this.AccountPhones.PhoneNumbers[0].PhoneNo, this.ExistingConferenceInfo.ParticipantCode));
+            // Uses the first dial-in number only, and is left out when there is none. With PhoneNo
+            // "14155550100" and code "123456" the line reads "+14155550100,,123456#"; each comma
+            // is a dial pause before the code.
+            if (this.AccountPhones.PhoneNumbers.Count > 0)
+                doc.Paragraphs.Last.Range.InsertAfter(String.Format("+{0},,{1}#", this.AccountPhones.PhoneNumbers[0].PhoneNo, this.ExistingConferenceInfo.ParticipantCode));
             
             doc.Paragraphs.Add();
            
@@ -260,9 +261,10 @@ namespace ADXAddIn8x8.MeetingControl.Models
             strBuilder.AppendLine();
             strBuilder.AppendLine("Joining via mobile? Just tap:");
             strBuilder.AppendLine();
-            // Same one-tap string as the Word body, and it throws the same way when no dial-in
-            // number exists, even though the table below checks the count.
-            strBuilder.AppendLine(String.Format("+{0},,{1}#", this.AccountPhones.PhoneNumbers[0].PhoneNo, this.ExistingConferenceInfo.ParticipantCode));
+            // Same one-tap string as the Word body, left out the same way when no dial-in number
+            // exists.
+            if (this.AccountPhones.PhoneNumbers.Count > 0)
+                strBuilder.AppendLine(String.Format("+{0},,{1}#", this.AccountPhones.PhoneNumbers[0].PhoneNo, this.ExistingConferenceInfo.ParticipantCode));
             strBuilder.AppendLine();
             strBuilder.AppendLine(TextResources.AddinModuleTexts.BodyOtherDialInNumbers);
             strBuilder.AppendLine();

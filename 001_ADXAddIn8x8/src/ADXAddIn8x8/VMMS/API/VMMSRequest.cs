@@ -130,10 +130,18 @@ namespace ADXAddIn8x8.VMMS.API
             using (var errResponseStream = errRes.GetResponseStream())
             using (var reader = new StreamReader(errResponseStream))
             {
-                // Reads the whole error body; a body that is not valid JSON throws here and
-                // escapes to the caller's general catch.
-                dynamic errText = DeserializeObject<object>(reader.ReadToEnd());
-                string messageKey = errText != null ? (string)errText["messageKey"] : string.Empty;
+                // Reads the whole error body; a body that is not JSON, such as an HTML error page,
+                // has no key and falls through to the status mapping below.
+                string messageKey;
+                try
+                {
+                    dynamic errText = DeserializeObject<object>(reader.ReadToEnd());
+                    messageKey = errText != null ? (string)errText["messageKey"] : string.Empty;
+                }
+                catch (JsonException)
+                {
+                    messageKey = string.Empty;
+                }
 
                 if (!string.IsNullOrEmpty(messageKey))
                 {
@@ -196,27 +204,28 @@ namespace ADXAddIn8x8.VMMS.API
                 }
             }
 
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            HttpStatusCode statusCode = response.StatusCode;
-            responseObj.StatusCode = statusCode;
-            // The body is kept only for 200; other success codes leave ResponseJsonString null, so
-            // GetResponseObj returns the default.
-            if (statusCode == HttpStatusCode.OK)
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
             {
-                using (Stream debugResponseStream = response.GetResponseStream())
+                HttpStatusCode statusCode = response.StatusCode;
+                responseObj.StatusCode = statusCode;
+                // The body is kept only for 200; other success codes leave ResponseJsonString null, so
+                // GetResponseObj returns the default.
+                if (statusCode == HttpStatusCode.OK)
                 {
-                    if (debugResponseStream != null)
+                    using (Stream debugResponseStream = response.GetResponseStream())
                     {
-                        using (StreamReader reader = new StreamReader(debugResponseStream, Encoding.UTF8))
+                        if (debugResponseStream != null)
                         {
-                            responseObj.ResponseJsonString = reader.ReadToEnd();
-                            LogInfo("response: {0}".FormatWith(responseObj.ResponseJsonString));
+                            using (StreamReader reader = new StreamReader(debugResponseStream, Encoding.UTF8))
+                            {
+                                responseObj.ResponseJsonString = reader.ReadToEnd();
+                                LogInfo("response: {0}".FormatWith(responseObj.ResponseJsonString));
 
+                            }
                         }
                     }
                 }
             }
-            response.Close();
         }
 
 

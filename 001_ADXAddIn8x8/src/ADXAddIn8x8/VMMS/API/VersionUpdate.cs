@@ -39,7 +39,7 @@ namespace ADXAddIn8x8.VMMS.API
         
         private static string downloadString(string url)
         {
-            var webClient = new WebClient();
+            WebClient webClient = null;
             try
             {
                 lock (webClientLock)
@@ -54,7 +54,7 @@ namespace ADXAddIn8x8.VMMS.API
             }
             finally
             {
-                webClient.Dispose();
+                webClient?.Dispose();
             }
             return null;
         }

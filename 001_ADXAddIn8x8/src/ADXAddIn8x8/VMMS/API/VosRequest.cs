@@ -26,24 +26,23 @@ namespace ADXAddIn8x8.VMMS.API
             requestWebRequest.Headers.Add(CONSTANTS.requestIdHeaderName, requestID);
             requestWebRequest.Timeout = 5000;
 
-            var httpWebResponse = (HttpWebResponse)requestWebRequest.GetResponse();
-
-            _response.StatusCode = httpWebResponse.StatusCode;
-            if (_response.StatusCode == HttpStatusCode.OK)
+            using (var httpWebResponse = (HttpWebResponse)requestWebRequest.GetResponse())
             {
-                using (Stream responseStream = httpWebResponse.GetResponseStream())
+                _response.StatusCode = httpWebResponse.StatusCode;
+                if (_response.StatusCode == HttpStatusCode.OK)
                 {
-                    if (responseStream != null)
+                    using (Stream responseStream = httpWebResponse.GetResponseStream())
                     {
-                        using (var reader = new StreamReader(responseStream, Encoding.UTF8))
+                        if (responseStream != null)
                         {
-                            _response.ResponseJsonString = reader.ReadToEnd();
+                            using (var reader = new StreamReader(responseStream, Encoding.UTF8))
+                            {
+                                _response.ResponseJsonString = reader.ReadToEnd();
+                            }
                         }
                     }
                 }
             }
-
-            httpWebResponse.Close();
 
             return _response;
         }

@@ -123,6 +123,7 @@ namespace ADXAddIn8x8.VMMS.MeetingActions
             {
                 Amplitude.TrackEvent(Amplitude.EVENTS.ADD_MEETING_TO_CALENDAR, null, Amplitude.EVENT_STATE.FAIL);
                 Logger.LogError(ex);
+                throw;
             }
             finally
             {
@@ -134,7 +135,7 @@ namespace ADXAddIn8x8.VMMS.MeetingActions
         {
             string htmlBody = "<html><head></head><body>{0}</body></html>".FormatWith(htmlInvite);
             string jitsiHtmlFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "jitsiInvite.html");
-            File.AppendAllText(jitsiHtmlFile, htmlBody, Encoding.UTF8);
+            File.WriteAllText(jitsiHtmlFile, htmlBody, Encoding.UTF8);
 
             object missing = System.Reflection.Missing.Value;
             t.Document wordDocument = null;
