@@ -91,11 +91,11 @@ namespace Common
 
                 string level = String.Empty;
 
-                if (type == 0)
+                if (type == LEVEL_LOW)
                 {
                     level = "ERROR";
                 }
-                else if (type == 1)
+                else if (type == LEVEL_MED)
                 {
                     level = "WARNING";
                 }

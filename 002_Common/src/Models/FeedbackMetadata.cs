@@ -20,8 +20,7 @@ namespace Common.Models
         public readonly string fileName;
 
         /// <summary>
-        /// The closing lines written by hand must repeat this boundary with two extra leading
-        /// dashes.
+        /// Each delimiter line is this boundary with two extra leading dashes.
         /// </summary>
         public const string BOUNDARY = "----WebKitFormBoundary7MA4YWxkTrZu0gW";
 
@@ -91,15 +90,13 @@ namespace Common.Models
             }
 
             _userInfo = userInfo;
-            var fullName = string.Format("{0} {1}", userInfo.FirstName, userInfo.LastName);
-            var userId = string.Format("{0}.{1}", userInfo.PbxName, userInfo.PbxExtension);
+            fullName = string.Format("{0} {1}", userInfo.FirstName, userInfo.LastName);
+            userId = string.Format("{0}.{1}", userInfo.PbxName, userInfo.PbxExtension);
 
             accountId = userInfo.AccountID;
             emailId = userInfo.Email;
             pbxId = userInfo.PbxName;
             extension = userInfo.PbxExtension;
-            this.userId = userId;
-            this.fullName = fullName;
             // Logged in means the profile carries an account id; this picks the endpoint and
             // whether a bearer token is sent.
             isLoggedIn = !string.IsNullOrEmpty(userInfo.AccountID);
@@ -126,7 +123,7 @@ namespace Common.Models
             + GetMetadataPair("description", description)
             + GetMetadataPair("meetingId", meetingId)
             + GetMetadataPair("projectKey", "JIT")
-            + "------WebKitFormBoundary7MA4YWxkTrZu0gW\r\n";
+            + "--" + BOUNDARY + "\r\n";
         }
 
         private string GetMetadataPair(string name, string value)
@@ -137,13 +134,13 @@ namespace Common.Models
 
         private byte[] GetZipMetadata()
         {
-            byte[] b1 = Encoding.UTF8.GetBytes("Content-Disposition: form-data; name=\"Filedata\"; filename=\"" + fileName + "\"\r\n");
-            byte[] b2 = Encoding.UTF8.GetBytes("Content-Type: application/octet-stream\r\n\r\n");
-            byte[] b3 = Encoding.UTF8.GetBytes("\r\n");
+            byte[] fileDisposition = Encoding.UTF8.GetBytes("Content-Disposition: form-data; name=\"Filedata\"; filename=\"" + fileName + "\"\r\n");
+            byte[] fileContentType = Encoding.UTF8.GetBytes("Content-Type: application/octet-stream\r\n\r\n");
+            byte[] lineBreak = Encoding.UTF8.GetBytes("\r\n");
             // Closing delimiter: the boundary with its leading "--" plus a trailing "--".
-            byte[] b4 = Encoding.UTF8.GetBytes("------WebKitFormBoundary7MA4YWxkTrZu0gW--");
-            byte[] log = GetLogZipped(); ;
-            return b1.Concat(b2).Concat(log).Concat(b3).Concat(b4).ToArray();
+            byte[] closingBoundary = Encoding.UTF8.GetBytes("--" + BOUNDARY + "--");
+            byte[] log = GetLogZipped();
+            return fileDisposition.Concat(fileContentType).Concat(log).Concat(lineBreak).Concat(closingBoundary).ToArray();
         }
 
         /// <summary>
@@ -153,16 +150,16 @@ namespace Common.Models
         /// </summary>
         private byte[] GetLogZipped()
         {
-            var dirPath = string.IsNullOrEmpty(_logFileName) ? Logger.LogFilePathAndName : Path.Combine(Logger.AppDataPath, _logFileName);
+            var logFilePath = string.IsNullOrEmpty(_logFileName) ? Logger.LogFilePathAndName : Path.Combine(Logger.AppDataPath, _logFileName);
 
-            if (!string.IsNullOrEmpty(dirPath))
+            if (!string.IsNullOrEmpty(logFilePath))
             {
                 using (ZipFile file = new ZipFile())
                 {
-                    file.AddFile(dirPath, "");
-                    file.Save(dirPath + ".zip");
+                    file.AddFile(logFilePath, "");
+                    file.Save(logFilePath + ".zip");
                 }
-                return File.ReadAllBytes(dirPath + ".zip");
+                return File.ReadAllBytes(logFilePath + ".zip");
             }
             else
             {

@@ -17,16 +17,16 @@ namespace Common.RegistryOperations
         {
             using (var hklm = Registry.LocalMachine.OpenSubKey(installedComponentsRegistryLocator))
             {
-                var successValue = hklm?.GetValue(InstalledComponentsRegistryConstants.UseTestGoogleAnalytics);
+                var useTestGAValue = hklm?.GetValue(InstalledComponentsRegistryConstants.UseTestGoogleAnalytics);
                 // Only the string "1" turns the flag on; a missing key or value means off.
-                return successValue != null && successValue.ToString() == "1";
+                return useTestGAValue != null && useTestGAValue.ToString() == "1";
             }
         }
 
         public static string GetInstallPath()
         {
             var result = string.Empty;
-            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\zaltatro Virtual Office\Outlook"))
+            using (var key = Registry.CurrentUser.OpenSubKey(installedComponentsRegistryLocator))
             {
                 if (key != null)
                 {
@@ -39,7 +39,7 @@ namespace Common.RegistryOperations
 
         public static void StoreRefreshToken(byte[] refreshToken)
         {
-            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\zaltatro Virtual Office\Outlook", writable: true))
+            using (var key = Registry.CurrentUser.OpenSubKey(installedComponentsRegistryLocator, writable: true))
             {
                 // The key must already exist: OpenSubKey returns null otherwise and SetValue then
                 // throws.
@@ -49,7 +49,7 @@ namespace Common.RegistryOperations
 
         public static void DeleteRefreshToken()
         {
-            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\zaltatro Virtual Office\Outlook", writable: true))
+            using (var key = Registry.CurrentUser.OpenSubKey(installedComponentsRegistryLocator, writable: true))
             {
                 // Throws when the key or the value is missing.
                 key.DeleteValue("RefreshToken");
@@ -61,10 +61,9 @@ namespace Common.RegistryOperations
         /// </summary>
         public static byte[] GetRefreshToken()
         {
-            using (var key = Registry.CurrentUser.OpenSubKey(@"Software\zaltatro Virtual Office\Outlook"))
+            using (var key = Registry.CurrentUser.OpenSubKey(installedComponentsRegistryLocator))
             {
-                var refreshToken = key.GetValue("RefreshToken");
-                return (refreshToken != null ? (byte[])refreshToken : null);
+                return (byte[])key.GetValue("RefreshToken");
             }
         }
     }
