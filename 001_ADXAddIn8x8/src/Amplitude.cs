@@ -38,10 +38,9 @@ public static class Amplitude
         }
 
         DeviceProperties deviceProperties = new DeviceProperties();
-        bool installed;
         // GetGAClientID reports through installed whether this call counts as a fresh install; the
         // event fires only after Identify so it carries this device id.
-        deviceProperties.DeviceId = Tools.GetGAClientID(out installed);
+        deviceProperties.DeviceId = Tools.GetGAClientID(out bool installed);
         AmplitudeService.Instance.Identify(uProperties, deviceProperties);
         if (installed)
         {

@@ -66,12 +66,11 @@ namespace SsoLogin
                         // slashes.
                         string endpoint = "{0}/{1}".FormatWith(_client.SsoRootUrl, _client.TokenEndpoint);
                         Logger.LogInfo("Obtained token endpoint:" + endpoint);
-                        string getTokenAuthData = SsoRequest.TokenRequest(endpoint, parameters);
-                        DeserialisedAuthData tokenAuthData = new DeserialisedAuthData();
+                        string tokenResponse = SsoRequest.TokenRequest(endpoint, parameters);
                         try
                         {
                             Logger.LogInfo("Deserializing token data");
-                            tokenAuthData = JsonConvert.DeserializeObject<DeserialisedAuthData>(getTokenAuthData);
+                            DeserialisedAuthData tokenAuthData = JsonConvert.DeserializeObject<DeserialisedAuthData>(tokenResponse);
                             Logger.LogInfo("Deser data token: " + (string.IsNullOrEmpty(tokenAuthData?.access_token) ? "empty" : "received"));
                             AuthData = ApiUtils.ComposeSsoAuthData(tokenAuthData);
 

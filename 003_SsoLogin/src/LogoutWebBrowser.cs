@@ -39,7 +39,7 @@ namespace SsoLogin
         {
             _errorOccured = true;
             // StatusCode may be null; the message then ends with an empty code.
-            _logoutInfo.OnLogoutError.Invoke(new Exception(String.Concat("Status code: ", StatusCode?.ToString())));
+            _logoutInfo.OnLogoutError.Invoke(new Exception("Status code: " + StatusCode));
             CloseForm();
         }
 
