@@ -23,7 +23,7 @@ using Exception = System.Exception;
 namespace ADXAddIn8x8 {
     [Guid("AC6B588C-A178-429E-B5E3-C10086560F08"), ProgId("ADXAddIn8x8")]
     public class AddinModule : AddinExpress.MSO.ADXAddinModule {
-        #region ContructorIinitialization
+        #region ConstructorInitialization
         /// <summary>
         /// Null when the current module is not an AddinModule.
         /// </summary>
@@ -146,7 +146,7 @@ namespace ADXAddIn8x8 {
             adxRibbonButtonAbout3.Caption = GlobalTexts.About;
         }
 
-        #endregion ContructorIinitialization
+        #endregion ConstructorInitialization
 
         // This method is required! For design-time support (if the host is, e.g., installed) and for Setup projects
         public override System.ComponentModel.IContainer GetContainer() {
@@ -273,9 +273,9 @@ namespace ADXAddIn8x8 {
         #endregion VMMS
 
         #region zaltatro Office ribbon handling
-        private void adxInpsectorRibbonButtonMeetingAddJoin_OnClick(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
+        private void adxInspectorRibbonButtonMeetingAddJoin_OnClick(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
         {
-            Logger.LogInfo("Entering adxInpsectorRibbonButtonMeetingAddJoin_OnClick");
+            Logger.LogInfo("Entering adxInspectorRibbonButtonMeetingAddJoin_OnClick");
 
             Microsoft.Office.Interop.Outlook.Inspector inspector = null;
             AppointmentItem appt = null;
@@ -336,16 +336,16 @@ namespace ADXAddIn8x8 {
             switch (appointmentButtonText)
             {
                 case AppointmentVMButtonText.AddVM:
-                    adxInpsectorRibbonButtonMeetingAddJoin.Caption = AddinModuleTexts.CaptionAddVMLabel;
+                    adxInspectorRibbonButtonMeetingAddJoin.Caption = AddinModuleTexts.CaptionAddVMLabel;
                     break;
 
                 case AppointmentVMButtonText.JoinVM:
-                    adxInpsectorRibbonButtonMeetingAddJoin.Caption = AddinModuleTexts.CaptionJoinVM;
+                    adxInspectorRibbonButtonMeetingAddJoin.Caption = AddinModuleTexts.CaptionJoinVM;
                     break;
 
                 case AppointmentVMButtonText.Login:
-                    adxInpsectorRibbonButtonMeetingAddJoin.Image = 8;
-                    adxInpsectorRibbonButtonMeetingAddJoin.Caption = "Login";
+                    adxInspectorRibbonButtonMeetingAddJoin.Image = 8;
+                    adxInspectorRibbonButtonMeetingAddJoin.Caption = "Login";
                     break;
             }
         }
@@ -577,7 +577,7 @@ namespace ADXAddIn8x8 {
         /// True for a single instance of a series, whether unchanged or modified; false for masters
         /// and non-recurring items.
         /// </summary>
-        public static bool IsOccurenceOrException(AppointmentItem appt)
+        public static bool IsOccurrenceOrException(AppointmentItem appt)
         {
             OlRecurrenceState recurrenceState = appt.RecurrenceState;
             return recurrenceState == OlRecurrenceState.olApptOccurrence || recurrenceState == OlRecurrenceState.olApptException;
@@ -728,9 +728,9 @@ namespace ADXAddIn8x8 {
         private AddinExpress.MSO.ADXRibbonButton adxRibbonButtonSendFeedback3;
         private AddinExpress.MSO.ADXRibbonButton adxRibbonButtonCheckForUpdates3;
         private AddinExpress.MSO.ADXRibbonButton adxRibbonButtonAbout3;
-        private AddinExpress.MSO.ADXRibbonTab adxInpsectorRibbonTabAppointment;
+        private AddinExpress.MSO.ADXRibbonTab adxInspectorRibbonTabAppointment;
         private AddinExpress.MSO.ADXRibbonGroup adxInspectorRibbonGroupMeeting;
-        private AddinExpress.MSO.ADXRibbonButton adxInpsectorRibbonButtonMeetingAddJoin;
+        private AddinExpress.MSO.ADXRibbonButton adxInspectorRibbonButtonMeetingAddJoin;
         private System.ComponentModel.IContainer components;
         private AddinExpress.MSO.ADXRibbonButton adxRibbonButtonLogin;
         private AddinExpress.MSO.ADXRibbonButton adxRibbonButtonLogin2;
@@ -753,9 +753,9 @@ namespace ADXAddIn8x8 {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AddinModule));
             this.largeImages = new System.Windows.Forms.ImageList(this.components);
             this.adxOutlookEvents = new AddinExpress.MSO.ADXOutlookAppEvents(this.components);
-            this.adxInpsectorRibbonTabAppointment = new AddinExpress.MSO.ADXRibbonTab(this.components);
+            this.adxInspectorRibbonTabAppointment = new AddinExpress.MSO.ADXRibbonTab(this.components);
             this.adxInspectorRibbonGroupMeeting = new AddinExpress.MSO.ADXRibbonGroup(this.components);
-            this.adxInpsectorRibbonButtonMeetingAddJoin = new AddinExpress.MSO.ADXRibbonButton(this.components);
+            this.adxInspectorRibbonButtonMeetingAddJoin = new AddinExpress.MSO.ADXRibbonButton(this.components);
             this.adxExplorerRibbonTabMail = new AddinExpress.MSO.ADXRibbonTab(this.components);
             this.adxRibbonGroup1 = new AddinExpress.MSO.ADXRibbonGroup(this.components);
             this.adxRibbonMenu1 = new AddinExpress.MSO.ADXRibbonMenu(this.components);
@@ -812,31 +812,31 @@ namespace ADXAddIn8x8 {
             this.adxOutlookEvents.Quit += new System.EventHandler(this.adxOutlookEvents_Quit);
             this.adxOutlookEvents.NewInspector += new AddinExpress.MSO.ADXOlInspector_EventHandler(this.adxOutlookEvents_NewInspector);
             // 
-            // adxInpsectorRibbonTabAppointment
+            // adxInspectorRibbonTabAppointment
             // 
-            this.adxInpsectorRibbonTabAppointment.Controls.Add(this.adxInspectorRibbonGroupMeeting);
-            this.adxInpsectorRibbonTabAppointment.Id = "adxRibbonTab_54b7d8ac0b834f27b78117e22028f6e0";
-            this.adxInpsectorRibbonTabAppointment.IdMso = "TabAppointment";
-            this.adxInpsectorRibbonTabAppointment.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
+            this.adxInspectorRibbonTabAppointment.Controls.Add(this.adxInspectorRibbonGroupMeeting);
+            this.adxInspectorRibbonTabAppointment.Id = "adxRibbonTab_54b7d8ac0b834f27b78117e22028f6e0";
+            this.adxInspectorRibbonTabAppointment.IdMso = "TabAppointment";
+            this.adxInspectorRibbonTabAppointment.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
             // 
             // adxInspectorRibbonGroupMeeting
             // 
-            this.adxInspectorRibbonGroupMeeting.Controls.Add(this.adxInpsectorRibbonButtonMeetingAddJoin);
+            this.adxInspectorRibbonGroupMeeting.Controls.Add(this.adxInspectorRibbonButtonMeetingAddJoin);
             this.adxInspectorRibbonGroupMeeting.Id = "adxRibbonGroup_d2a2b403beb5404b8fcf23a8aaa0e3cf";
             this.adxInspectorRibbonGroupMeeting.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.adxInspectorRibbonGroupMeeting.InsertAfterIdMso = "GroupActions";
             this.adxInspectorRibbonGroupMeeting.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
             this.adxInspectorRibbonGroupMeeting.PropertyChanging += new AddinExpress.MSO.ADXRibbonPropertyChanging_EventHandler(this.adxInspectorRibbonGroupMeeting_PropertyChanging);
             // 
-            // adxInpsectorRibbonButtonMeetingAddJoin
+            // adxInspectorRibbonButtonMeetingAddJoin
             // 
-            this.adxInpsectorRibbonButtonMeetingAddJoin.Id = "adxRibbonButton_b3a84a1d566a47f18e9e13f349523f54";
-            this.adxInpsectorRibbonButtonMeetingAddJoin.Image = 3;
-            this.adxInpsectorRibbonButtonMeetingAddJoin.ImageList = this.largeImages;
-            this.adxInpsectorRibbonButtonMeetingAddJoin.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.adxInpsectorRibbonButtonMeetingAddJoin.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
-            this.adxInpsectorRibbonButtonMeetingAddJoin.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
-            this.adxInpsectorRibbonButtonMeetingAddJoin.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.adxInpsectorRibbonButtonMeetingAddJoin_OnClick);
+            this.adxInspectorRibbonButtonMeetingAddJoin.Id = "adxRibbonButton_b3a84a1d566a47f18e9e13f349523f54";
+            this.adxInspectorRibbonButtonMeetingAddJoin.Image = 3;
+            this.adxInspectorRibbonButtonMeetingAddJoin.ImageList = this.largeImages;
+            this.adxInspectorRibbonButtonMeetingAddJoin.ImageTransparentColor = System.Drawing.Color.Transparent;
+            this.adxInspectorRibbonButtonMeetingAddJoin.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookAppointment;
+            this.adxInspectorRibbonButtonMeetingAddJoin.Size = AddinExpress.MSO.ADXRibbonXControlSize.Large;
+            this.adxInspectorRibbonButtonMeetingAddJoin.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.adxInspectorRibbonButtonMeetingAddJoin_OnClick);
             // 
             // adxExplorerRibbonTabMail
             // 

@@ -90,8 +90,8 @@ namespace ADXAddIn8x8
                     // Stored values are plain integers cast to enums; a missing value falls back
                     // to Production, SSO client 0 and log level 2.
                     _myNetwork = (NetworkType)Convert.ToInt32(settingsKey.GetValue("network", (int)NetworkType.Production));
-                    _mySsoClient = (SsoClient)Convert.ToInt32(settingsKey.GetValue("ssoclient", 0));
-                    Logger.LoggerLevel = Convert.ToInt32(settingsKey.GetValue("LogLevel", 2));
+                    _mySsoClient = (SsoClient)Convert.ToInt32(settingsKey.GetValue("ssoclient", (int)SsoClient.Outlook));
+                    Logger.LoggerLevel = Convert.ToInt32(settingsKey.GetValue("LogLevel", Logger.LEVEL_HIGH));
                 }
             }
             catch (Exception ex)

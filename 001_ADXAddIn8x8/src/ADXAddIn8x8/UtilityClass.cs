@@ -20,7 +20,7 @@ namespace ADXAddIn8x8
         /// <summary>
         /// The registry path depends on the host, e.g. "Software\zaltatro Virtual Office\Outlook".
         /// </summary>
-        private static string Dir => "zaltatro Virtual Office" + "\\" + $"{HostApplicationName}"; 
+        private static string Dir => "zaltatro Virtual Office\\" + HostApplicationName;
         public static string PluginName => Assembly.GetExecutingAssembly().GetName().Name;
         public static string FenvevioRegistryPath => "Software\\" + Dir;
         public static string HostApplicationName
@@ -152,9 +152,9 @@ namespace ADXAddIn8x8
             {
                 // Separators are checked in priority order, and the first one found in the body
                 // wins; empty means none was found.
-                if (body.Contains("#-------------------------------------------------------------------"))
+                if (body.Contains(MeetingControl.Models.MeetingControls.Separator))
                 {
-                    separatorForAppointmentBody = "#-------------------------------------------------------------------";
+                    separatorForAppointmentBody = MeetingControl.Models.MeetingControls.Separator;
                 }
                 else if (body.Contains(AddinModuleTexts.DescriptionHeader))
                 {
@@ -207,10 +207,10 @@ namespace ADXAddIn8x8
                 {
                     // Slashes and dots are escaped so the domain matches literally inside the
                     // pattern.
-                    string trimmedDomainUrl = domainUrl.Replace("/", "\\/").Replace(".", "\\.");
-                    var regexUtil = new Regex(DOMAIN_URL_REGEX.FormatWith(trimmedDomainUrl), RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled);
+                    string escapedDomainUrl = domainUrl.Replace("/", "\\/").Replace(".", "\\.");
+                    var regex = new Regex(DOMAIN_URL_REGEX.FormatWith(escapedDomainUrl), RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled);
 
-                    var match = regexUtil.Match(text);
+                    var match = regex.Match(text);
                     if (match != null && match.Captures.Count > 0)
                     {
                         string matchedUrl = match.Captures[0].Value.Trim();

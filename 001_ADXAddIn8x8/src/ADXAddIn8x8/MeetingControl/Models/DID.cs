@@ -24,25 +24,25 @@ namespace ADXAddIn8x8.MeetingControl.Models
         /// </summary>
         public string GetDIDsText()
         {
-            string Text = string.Empty;
+            string text = string.Empty;
             // The heading is added only when a toll-free or virtual number with a value follows it.
             if (PhoneNumbers.Any(x => x.IsTNorVN && !string.IsNullOrEmpty(x.PhoneNo)))
             {
-                Text += $"{AddinModuleTexts.BodyOtherDialInNumbers} {Environment.NewLine}";
+                text += $"{AddinModuleTexts.BodyOtherDialInNumbers} {Environment.NewLine}";
                 foreach (var p in PhoneNumbers.Where(x => x.IsTNorVN))
                 {
                     string phone = !string.IsNullOrEmpty(p.PhoneNo) ? p.GetFormattedNumber() : string.Empty;
                     string country = p.GetCountryNameFromCountryCode();
                     // Always " Toll-Free" here, since the loop already keeps only toll-free and
                     // virtual numbers.
-                    string Type = p.IsTNorVN ? " Toll-Free" : string.Empty;
+                    string tollFreeLabel = p.IsTNorVN ? " Toll-Free" : string.Empty;
                     if (!string.IsNullOrEmpty(phone))
                     {
-                        Text += $"{country}{Type}, {phone}" + Environment.NewLine;
+                        text += $"{country}{tollFreeLabel}, {phone}" + Environment.NewLine;
                     }
                 }
             }
-            return Text;
+            return text;
         }
     }
 }

@@ -1,4 +1,3 @@
-using ADXAddIn8x8.MeetingControl.Models;
 using Microsoft.Office.Interop.Outlook;
 using Newtonsoft.Json;
 using System;
@@ -8,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Word = Microsoft.Office.Interop.Word;
-using phonenumber = System.String;
 namespace ADXAddIn8x8.MeetingControl.Models
 {
     /// <summary>
@@ -308,9 +306,9 @@ namespace ADXAddIn8x8.MeetingControl.Models
         {
             // Returns a copy, so callers can change the list without altering this instance's
             // Hosts.
-            List<VMMS.Models.Host> Hosts = new List<VMMS.Models.Host>(this.Hosts.Count);
-            Hosts.AddRange(this.Hosts);
-            return Hosts;
+            List<VMMS.Models.Host> hosts = new List<VMMS.Models.Host>(Hosts.Count);
+            hosts.AddRange(Hosts);
+            return hosts;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace ADXAddIn8x8.VMMS.API
             GenericResponse<K> responseObj = new GenericResponse<K>();
             string requestBodyJson = (requestObj != null) ? SerializeObject(requestObj) : string.Empty;
             LogInfo("request body: {0}".FormatWith(requestBodyJson));
-            string endpoint = CONSTANTS.vmms_url_root + GetOperationTypeByEnum(operationType, meetingId, out WebRequestMethod method);
+            string endpoint = CONSTANTS.vmms_url_root + GetEndpointByOperationType(operationType, meetingId, out WebRequestMethod method);
             LogInfo("Endpoint: " + endpoint);
 
             try
@@ -135,8 +135,8 @@ namespace ADXAddIn8x8.VMMS.API
                 string messageKey;
                 try
                 {
-                    dynamic errText = DeserializeObject<object>(reader.ReadToEnd());
-                    messageKey = errText != null ? (string)errText["messageKey"] : string.Empty;
+                    dynamic errorBody = DeserializeObject<object>(reader.ReadToEnd());
+                    messageKey = errorBody != null ? (string)errorBody["messageKey"] : string.Empty;
                 }
                 catch (JsonException)
                 {
@@ -185,7 +185,7 @@ namespace ADXAddIn8x8.VMMS.API
             var request = (HttpWebRequest)HttpWebRequest.Create(endpoint);
             request.Method = method.ToString();
             request.Headers.Add("Authorization", "Bearer " + Client.AuthData["access_token"]);
-            request.Headers.Add("Request-ID", strippedGUID);
+            request.Headers.Add(CONSTANTS.requestIdHeaderName, strippedGUID);
             // Each call opens a fresh connection and gives up after 15 seconds (15000 ms).
             request.KeepAlive = false;
             request.Timeout = 15000;
@@ -212,11 +212,11 @@ namespace ADXAddIn8x8.VMMS.API
                 // GetResponseObj returns the default.
                 if (statusCode == HttpStatusCode.OK)
                 {
-                    using (Stream debugResponseStream = response.GetResponseStream())
+                    using (Stream responseStream = response.GetResponseStream())
                     {
-                        if (debugResponseStream != null)
+                        if (responseStream != null)
                         {
-                            using (StreamReader reader = new StreamReader(debugResponseStream, Encoding.UTF8))
+                            using (StreamReader reader = new StreamReader(responseStream, Encoding.UTF8))
                             {
                                 responseObj.ResponseJsonString = reader.ReadToEnd();
                                 LogInfo("response: {0}".FormatWith(responseObj.ResponseJsonString));
@@ -233,7 +233,7 @@ namespace ADXAddIn8x8.VMMS.API
         /// Maps an operation to a path under the service root and its HTTP method; unknown
         /// operations give GET on the bare root.
         /// </summary>
-        private static string GetOperationTypeByEnum(VMMSOperationTypes vmmsOperationType, string meetingId, out WebRequestMethod webRequestMethod)
+        private static string GetEndpointByOperationType(VMMSOperationTypes vmmsOperationType, string meetingId, out WebRequestMethod webRequestMethod)
         {
             var customerid = Client.UserInfo.CustomerId;
 

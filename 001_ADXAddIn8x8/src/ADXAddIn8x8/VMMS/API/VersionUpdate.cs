@@ -1,4 +1,3 @@
-using ADXAddIn8x8.VMMS.API;
 using Common;
 using System;
 using System.IO;
@@ -85,9 +84,9 @@ namespace ADXAddIn8x8.VMMS.API
                     var latestVersion = UtilityClass.SelectSingleNode(cfgXml, XPATH_UPDATEINFO + "latestVersion");
                     if (!string.IsNullOrWhiteSpace(latestVersion))
                     {
-                        var v1 = new Version(latestVersion);
-                        var v2 = new Version(UtilityClass.GetPluginVersion());
-                        if (v1 > v2)
+                        var latest = new Version(latestVersion);
+                        var current = new Version(UtilityClass.GetPluginVersion());
+                        if (latest > current)
                         {
                             hasUpdate = true;
                             if (adminMode)
@@ -107,7 +106,6 @@ namespace ADXAddIn8x8.VMMS.API
                                 Application.Run(dialog);
                             }
                             dialog.Dispose();
-                            dialog = null;
                         }
                     }
                 }

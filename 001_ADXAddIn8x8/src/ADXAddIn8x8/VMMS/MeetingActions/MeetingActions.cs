@@ -11,7 +11,7 @@ using System.Text;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Interop.Outlook;
 
-using t = Microsoft.Office.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 using static ADXAddIn8x8.AddinModule;
 using Microsoft.VisualBasic;
@@ -138,13 +138,12 @@ namespace ADXAddIn8x8.VMMS.MeetingActions
             File.WriteAllText(jitsiHtmlFile, htmlBody, Encoding.UTF8);
 
             object missing = System.Reflection.Missing.Value;
-            t.Document wordDocument = null;
-            t.Range range = null;
+            Word.Document wordDocument = null;
+            Word.Range range = null;
             try
             {
                 wordDocument = insp.WordEditor;
-                var document = wordDocument.Content.End - 1;
-                object end = document;
+                object end = wordDocument.Content.End - 1;
                 range = wordDocument.Range(ref end, ref missing);
 
                 range.InsertFile(jitsiHtmlFile, ref missing, ref missing, ref missing, false);
