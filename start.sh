@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 host=stubs/OutlookHost/bin/Debug/net48/OutlookHost.exe
-if [ ! -f "$host" ] || [ -n "$(find 00* stubs -name '*.cs' -newer "$host" -print -quit)" ]; then
+if [ ! -f "$host" ] || [ -n "$(find ADXAddIn8x8 Common SsoLogin TextResources stubs -name '*.cs' -newer "$host" -print -quit)" ]; then
     dotnet build stubs/OutlookHost/OutlookHost.csproj
 fi
 export SERVICES_URL="${SERVICES_URL:-http://127.0.0.1:5080/}" SERVICES_DATA="${SERVICES_DATA:-$PWD/stubs/Services/services-data.json}"
